@@ -1,0 +1,78 @@
+namespace Ixlazo.Server.ServiceModel.Properties {
+    /// <summary>
+    ///   ローカライズされた文字列などを検索するための、厳密に型指定されたリソース クラスです。
+    /// </summary>
+    // このクラスは StronglyTypedResourceBuilder クラスが ResGen
+    // または Visual Studio のようなツールを使用して、自動生成されました。
+    // メンバーを追加または削除するには、.ResX ファイルを編集して、次に /str オプションを指定して
+    // ResGen を実行し直すか、または VS プロジェクトをビルドし直します。
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "2.0.0.0")]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+    internal class DisplayResources {
+        
+        private static global::System.Resources.ResourceManager resourceMan;
+        
+        private static global::System.Globalization.CultureInfo resourceCulture;
+        
+        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+        internal DisplayResources() {
+        }
+        
+        /// <summary>
+        ///   このクラスで使用されているキャッシュされた ResourceManager インスタンスを返します。
+        /// </summary>
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static global::System.Resources.ResourceManager ResourceManager {
+            get {
+                if (object.ReferenceEquals(resourceMan, null)) {
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Ixlazo.Server.ServiceModel.Properties.DisplayResources", typeof(DisplayResources).Assembly);
+                    resourceMan = temp;
+                }
+                return resourceMan;
+            }
+        }
+        
+        /// <summary>
+        ///   厳密に型指定されたこのリソース クラスを使用して、すべての検索リソースに対し、
+        ///   現在のスレッドの CurrentUICulture プロパティをオーバーライドします。
+        /// </summary>
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static global::System.Globalization.CultureInfo Culture {
+            get {
+                return resourceCulture;
+            }
+            set {
+                resourceCulture = value;
+            }
+        }
+        
+        /// <summary>
+        ///   業務エラーで失敗しました。(ServiceModel) に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string ServiceModelBizLogicFailed {
+            get {
+                return ResourceManager.GetString("ServiceModelBizLogicFailed", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   予期しないエラーが発生しました。(ServiceModel) に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string ServiceModelUnexpectedError {
+            get {
+                return ResourceManager.GetString("ServiceModelUnexpectedError", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   入力チェックエラーです。(ServiceModel) に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        internal static string ServiceModelValidationFailed {
+            get {
+                return ResourceManager.GetString("ServiceModelValidationFailed", resourceCulture);
+            }
+        }
+
+    }
+}

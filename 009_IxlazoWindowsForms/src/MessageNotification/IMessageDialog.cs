@@ -1,0 +1,8 @@
+namespace Ixlazo.Windows.Forms.MessageNotification
+{
+    public interface IMessageDialog
+    {
+        string Message { get; set; }
+
+    }
+}
