@@ -52,9 +52,10 @@ namespace IXLAZO.Fw.Web.Configuration.Sql {
             }
             // nameから、読み込むべき文を取得する。取得できない場合は、
             // ConfigurationErrorExeptionを発行する
+            SqlConfigurationSection sqlConfigSection = IxlazoWebConfiguration.SqlConfigSection;
             SqlElement sqlElement
-                        = IxlazoWebConfiguration.SqlConfigSection.Sqls[name];
-            // An unknown name is reported as a configuration error, never returned as null.
+                        = sqlConfigSection == null ? null : sqlConfigSection.Sqls[name];
+            // An unknown name (or a missing section) is reported as a configuration error, never returned as null.
             if (sqlElement == null) {
                 string errorMessage = string.Format(Resources.E_SQL_STATEMENT_NOT_FOUND, name);
                 ConfigurationErrorsException ex =
