@@ -43,6 +43,12 @@ namespace Ixlazo.BizLogic
             // this interface finds no named mapping.
             this.Container.RegisterType<IBizLogicInfoManager, WcfProxyBizLogicInfoManager>("WcfProxy",
                 new ContainerControlledLifetimeManager());
+
+            // チャネルファクトリでサーバー側ビジネスロジックを実行するコンポーネントを登録する。
+            this.Container.RegisterType<IBizLogicExecutor, WcfChannelFactoryBizLogicExecutor>(WcfChannelFactoryBizLogicExecutor.InstanceName,
+                new ContainerControlledLifetimeManager());
+            this.Container.RegisterType<IBizLogicInfoManager, WcfChannelFactoryBizLogicInfoManager>(WcfChannelFactoryBizLogicExecutor.InstanceName,
+                new ContainerControlledLifetimeManager());
         }
     }
 }

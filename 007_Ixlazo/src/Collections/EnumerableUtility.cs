@@ -16,7 +16,7 @@ namespace Ixlazo.Collections
         /// <param name="source">在此集合的每個元素上執行指定的動作。</param>
         /// <param name="action">指定在每個元素上執行的動作。</param>
         /// <exception cref="T:System.ArgumentNullException"><paramref name="source" /> 或 <paramref name="action" /> 為 <see langword="null" />。</exception>
-        public static void ForEach<T>(IEnumerable<T> source, Action<T> action)
+        public static void ForEach<T>(this IEnumerable<T> source, Action<T> action)
         {
             ArgumentChecker.CheckNotNull("source", source);
             ArgumentChecker.CheckNotNull("action", action);
@@ -36,7 +36,7 @@ namespace Ixlazo.Collections
         ///  <see cref="T:System.Collections.Generic.List`1"/> 包括集合的元素。
         /// </returns>
         /// <exception cref="T:System.ArgumentNullException"><paramref name="source" /> 為 <see langword="null" />。</exception>
-        public static List<T> ToList<T>(IEnumerable<T> source)
+        public static List<T> ToList<T>(this IEnumerable<T> source)
         {
             ArgumentChecker.CheckNotNull("source", source);
 
@@ -52,7 +52,7 @@ namespace Ixlazo.Collections
         ///  陣列的元素包含集合。
         /// </returns>
         /// <exception cref="T:System.ArgumentNullException"><paramref name="source" /> 為 <see langword="null" />。</exception>
-        public static T[] ToArray<T>(IEnumerable<T> source)
+        public static T[] ToArray<T>(this IEnumerable<T> source)
         {
             ArgumentChecker.CheckNotNull("source", source);
 
@@ -74,7 +74,7 @@ namespace Ixlazo.Collections
         /// <exception cref="T:System.InvalidCastException">
         /// <para>無法將 <paramref name="source" /> 的元素轉換為 <typeparamref name="TOutput" /> 型別。</para>
         /// </exception>
-        public static IEnumerable<TOutput> Cast<TInput, TOutput>(IEnumerable<TInput> source)
+        public static IEnumerable<TOutput> Cast<TInput, TOutput>(this IEnumerable<TInput> source)
         {
             // This is an iterator method, so the null check runs on the first MoveNext and not
             // when Cast is called. A null source fails only once the result is enumerated.
@@ -103,7 +103,7 @@ namespace Ixlazo.Collections
         /// <exception cref="T:System.ArgumentNullException">
         ///  <paramref name="source" /> 或 <paramref name="match" /> 的值為 <see langword="null" />。
         /// </exception>
-        public static T FirstOrDefault<T>(IEnumerable<T> source, Predicate<T> match)
+        public static T FirstOrDefault<T>(this IEnumerable<T> source, Predicate<T> match)
         {
             ArgumentChecker.CheckNotNull("source", source);
             ArgumentChecker.CheckNotNull("match", match);
@@ -129,7 +129,7 @@ namespace Ixlazo.Collections
         /// <exception cref="T:System.ArgumentNullException">
         ///  <paramref name="source" /> 或 <paramref name="match" /> 的值為 <see langword="null" />。
         ///</exception>
-        public static TSource LastOrDefault<TSource>(IEnumerable<TSource> source, Predicate<TSource> match)
+        public static TSource LastOrDefault<TSource>(this IEnumerable<TSource> source, Predicate<TSource> match)
         {
             ArgumentChecker.CheckNotNull("source", source);
             ArgumentChecker.CheckNotNull("match", match);
@@ -156,7 +156,7 @@ namespace Ixlazo.Collections
         /// <remarks>
         ///  元素使用 <see cref="M:System.Object.Equals(System.Object,System.Object)"/> 比較，找到相等的元素時即停止疊代。
         /// </remarks>
-        public static bool Contains<TSource>(IEnumerable<TSource> source, TSource value)
+        public static bool Contains<TSource>(this IEnumerable<TSource> source, TSource value)
         {
             ArgumentChecker.CheckNotNull("source", source);
 
@@ -178,7 +178,7 @@ namespace Ixlazo.Collections
         /// <returns>
         ///  已排序的集合。
         /// </returns>
-        public static IEnumerable<TSource> Sort<TSource>(IEnumerable<TSource> source)
+        public static IEnumerable<TSource> Sort<TSource>(this IEnumerable<TSource> source)
         {
             // The element itself is the key, so TSource must be comparable by the default comparer
             // that SortedDictionary uses. Otherwise adding a second distinct key throws.
@@ -198,7 +198,7 @@ namespace Ixlazo.Collections
         /// <exception cref="T:System.ArgumentNullException">
         ///  <paramref name="source"/> 或 <paramref name="selector"/> 為 <see langword="null" />。
         /// </exception>
-        public static IEnumerable<TSource> Sort<TSource, TKey>(IEnumerable<TSource> source, KeySelector<TSource, TKey> selector)
+        public static IEnumerable<TSource> Sort<TSource, TKey>(this IEnumerable<TSource> source, KeySelector<TSource, TKey> selector)
         {
             // This is an iterator method, so the argument checks and the whole sort run only when
             // enumeration starts.
@@ -259,7 +259,7 @@ namespace Ixlazo.Collections
         /// <exception cref="T:System.ArgumentNullException">
         ///  <paramref name="source"/> 或 <paramref name="selector"/> 為 <see langword="null" />。
         /// </exception>
-        public static IEnumerable<KeyValuesPair<TKey, TSource>> GroupBy<TSource, TKey>(IEnumerable<TSource> source, KeySelector<TSource, TKey> selector)
+        public static IEnumerable<KeyValuesPair<TKey, TSource>> GroupBy<TSource, TKey>(this IEnumerable<TSource> source, KeySelector<TSource, TKey> selector)
         {
             ArgumentChecker.CheckNotNull("source", source);
             ArgumentChecker.CheckNotNull("selector", selector);
@@ -314,7 +314,7 @@ namespace Ixlazo.Collections
         /// <exception cref="T:System.ArgumentNullException">
         ///  <paramref name="source" /> 或 <paramref name="predicate" /> 為 <see langword="null" />。
         /// </exception>
-        public static bool All<TSource>(IEnumerable<TSource> source, Predicate<TSource> predicate)
+        public static bool All<TSource>(this IEnumerable<TSource> source, Predicate<TSource> predicate)
         {
             ArgumentChecker.CheckNotNull("source", source);
             ArgumentChecker.CheckNotNull("predicate", predicate);
@@ -340,7 +340,7 @@ namespace Ixlazo.Collections
         /// <exception cref="T:System.ArgumentNullException">
         ///  <paramref name="source" /> 或 <paramref name="predicate" /> 為 <see langword="null" />。
         /// </exception>
-        public static bool Any<TSource>(IEnumerable<TSource> source, Predicate<TSource> predicate)
+        public static bool Any<TSource>(this IEnumerable<TSource> source, Predicate<TSource> predicate)
         {
             ArgumentChecker.CheckNotNull("source", source);
             ArgumentChecker.CheckNotNull("predicate", predicate);
@@ -365,7 +365,7 @@ namespace Ixlazo.Collections
         /// <exception cref="T:System.ArgumentNullException">
         ///  <paramref name="source" /> 為 <see langword="null" />。
         /// </exception>
-        public static int Count<TSource>(IEnumerable<TSource> source)
+        public static int Count<TSource>(this IEnumerable<TSource> source)
         {
             ArgumentChecker.CheckNotNull("source", source);
             int count = 0;
@@ -391,7 +391,7 @@ namespace Ixlazo.Collections
         /// <exception cref="T:System.ArgumentNullException">
         ///  <paramref name="source" />为<see langword="null" />。
         /// </exception>
-        public static IEnumerable<TSource> Take<TSource>(IEnumerable<TSource> source, int count)
+        public static IEnumerable<TSource> Take<TSource>(this IEnumerable<TSource> source, int count)
         {
             ArgumentChecker.CheckNotNull("source", source);
             int used = 0;
@@ -415,7 +415,7 @@ namespace Ixlazo.Collections
         /// <returns>
         ///  序列的第一個項目。
         /// </returns>
-        public static TSource Single<TSource>(IEnumerable<TSource> source)
+        public static TSource Single<TSource>(this IEnumerable<TSource> source)
         {
             // Returns the first element without looking at the rest. An empty source gives
             // default(TSource). There is no null check on source here.

@@ -100,9 +100,8 @@ namespace Ixlazo.DataCopy
         /// <returns>キーの動的作成が行えたらtrue。</returns>
         public override bool SupportsDynamicKey
         {
-            // Growth depends only on IsReadOnly; a fixed-size but writable list such as an array
-            // still reports true here.
-            get { return !InternalTarget.IsReadOnly; }
+            // A fixed-size list such as an array cannot grow; it is replaced instead.
+            get { return !InternalTarget.IsReadOnly && !InternalTarget.IsFixedSize; }
         }
 
         /// <summary>

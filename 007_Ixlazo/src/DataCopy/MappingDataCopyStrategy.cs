@@ -59,6 +59,12 @@ namespace Ixlazo.DataCopy
                 new DataEntrySet(source, destination), sourceSplitPropertyPaths, destinationSplitPropertyPaths);
             foreach (var targetEntrySet in entrySets)
             {
+                // A path through a null source value has no source entry: null is copied instead.
+                if (targetEntrySet.Source == null)
+                {
+                    if (this.IsCopyableDestination(targetEntrySet.Destination)) { this.CopyNullValue(null, targetEntrySet.Destination); }
+                    continue;
+                }
                 this.InternalCopy(targetEntrySet.Source, targetEntrySet.Destination);
             }
         }
@@ -73,7 +79,7 @@ namespace Ixlazo.DataCopy
         {
             var split = this.GetEntrySetBySplitPropertyPath(
                 entrySet, sourceSplitPropertyPaths[0], destinationSplitPropertyPaths[0]);
-            if (sourceSplitPropertyPaths.Count == 1)
+            if (sourceSplitPropertyPaths.Count == 1 || split.Source == null)
             {
                 yield return split;
                 yield break;
@@ -147,12 +153,23 @@ namespace Ixlazo.DataCopy
         protected virtual DataEntry GetChildDataEntryByPropertyName(DataEntry parentEntry, string propertyName)
         {
             DataEntry childEntry = null;
-            if (DataEntryUtility.ContainsKey(parentEntry, propertyName))
+            if (DataEntryUtility.ContainsKey(parentEntry, GetEntryKey(propertyName)))
             {
-                childEntry = parentEntry.GetChildEntry(propertyName);
+                childEntry = parentEntry.GetChildEntry(GetEntryKey(propertyName));
             }
 
             return childEntry;
+        }
+
+        /// <summary>
+        /// A list element step such as "[2]" addresses the entry by its int index, the key that list
+        /// accessors take; any other step is a property name.
+        /// </summary>
+        private static object GetEntryKey(string propertyName)
+        {
+            return PropertyPathUtility.IsListElementPropertyName(propertyName)
+                ? (object)PropertyPathUtility.GetListElementIndex(propertyName)
+                : propertyName;
         }
 
         /// <summary>
@@ -207,7 +224,7 @@ namespace Ixlazo.DataCopy
 
         protected virtual DataEntry GetOrBuildChildDataEntryByPropertyName(DataEntry parentEntry, string propertyName)
         {
-            var childEntry = parentEntry.GetChildEntry(propertyName);
+            var childEntry = parentEntry.GetChildEntry(GetEntryKey(propertyName));
 
             return childEntry;
         }

@@ -67,7 +67,7 @@ namespace Ixlazo.TreeModel
         /// <param name="walker">検索方法を定義するデリゲートメソッドを差し込んだオブジェクト。</param>
         /// <param name="match">検索条件。</param>
         /// <returns>ツリーを辿り最初にヒットしたノート。</returns>
-        public static TNode Find<TNode>(TNode current, TreeNodeWalker<TNode> walker, Predicate<TNode> match)
+        public static TNode Find<TNode>(this TNode current, TreeNodeWalker<TNode> walker, Predicate<TNode> match)
             where TNode : ITreeNode<TNode>
         {
             ArgumentChecker.CheckNotNull("walker", walker);
