@@ -54,7 +54,7 @@ namespace Ixlazo.Windows.Forms.Events
             // Only the main application container may be used here. A container of any other type
             // is rejected with its type named in the message.
             UnityContainerType containerType = UnityContainerUtility.GetContainerType(container);
-            if (containerType != UnityContainerType.Main)
+            if (containerType != UnityContainerType.Application)
             {
                 throw new ArgumentException(
                     MessageResources.ErrorUnityInvalidApplicationContainer.GetMessage(

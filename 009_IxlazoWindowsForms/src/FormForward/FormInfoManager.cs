@@ -231,7 +231,7 @@ namespace Ixlazo.Windows.Forms.FormForward
                 {
                     throw new InvalidOperationException(
                         MessageResources.ErrorFormForwardInvalidOpener.GetMessage(
-                        info.GetType(),
+                        info.Form.GetType(),
                         info.OpenerForm.GetType(),
                         (opener == null) ? null : opener.GetType()));
                 }

@@ -93,9 +93,7 @@ namespace Ixlazo.Windows.Forms.FormForward
             FormOpenerFormClosedEventArgs originalEventArgs)
         {
             ArgumentChecker.CheckNotNull("context", context);
-            // The parameter name given here is "eventArgs", although the actual parameter is
-            // originalEventArgs.
-            ArgumentChecker.CheckNotNull("eventArgs", originalEventArgs);
+            ArgumentChecker.CheckNotNull("originalEventArgs", originalEventArgs);
 
             this.Context = context;
             // viewData is not checked and may be null when no input data was passed to the forward
