@@ -47,7 +47,8 @@ namespace Ixlazo.Windows.ViewModel.Validation
                     objTypeName = input.Target.GetType().ToString();
                 }
                 throw new InvalidOperationException(
-                    MessageResources.ErrorViewDataInvalidViewData.GetMessage(objTypeName));
+                    MessageResources.ErrorViewDataInvalidViewData.GetMessage(
+                        "Target", typeof(IMethodInvocation), objTypeName, input.MethodBase, typeof(ValidatableViewData)));
             }
 
             // An empty name means the intercepted member is not a property accessor, and such a
@@ -56,7 +57,7 @@ namespace Ixlazo.Windows.ViewModel.Validation
             if (string.IsNullOrEmpty(propertyName))
             {
                 throw new InvalidOperationException(
-                    MessageResources.ErrorViewDataInvalidInterceptedMember.GetMessage(viewData.GetType(), input.MethodBase));
+                    MessageResources.ErrorViewDataInvalidInterceptedMember.GetMessage("MethodBase", "property", viewData.GetType(), input.MethodBase));
             }
 
             // Any accessor that is not a getter is treated as a setter, so its first parameter is
@@ -99,9 +100,9 @@ namespace Ixlazo.Windows.ViewModel.Validation
             }
             else
             {
-                // A getter has no arguments, so reading Arguments[0] here throws for any return
-                // type that is not string, nested data or nested list.
-                object arg = input.Arguments[0];
+                // A getter has no arguments, so the value it returns is checked instead: null and
+                // nested data go to the nested-data branch, like the setter's argument.
+                object arg = getNext()(input, getNext).ReturnValue;
                 if (arg == null || typeof(ValidatableNestedViewData).IsAssignableFrom(arg.GetType()))
                 {
                     return this.InvokeGetNestedDataProperty(input, getNext, viewData, propertyName);
@@ -112,7 +113,7 @@ namespace Ixlazo.Windows.ViewModel.Validation
                     // supported on intercepted view data.
                     throw new NotSupportedException(
                         MessageResources.ErrorViewDataInvalidPropertyType.GetMessage(
-                            propertyValueType, viewData.GetType(), propertyName));
+                            viewData.GetType(), propertyValueType, propertyName));
                 }
             }
         }
@@ -185,7 +186,7 @@ namespace Ixlazo.Windows.ViewModel.Validation
                 {
                     throw new NotSupportedException(
                         MessageResources.ErrorViewDataInvalidPropertyType.GetMessage(
-                            propertyValueType, viewData.GetType(), propertyName));
+                            viewData.GetType(), propertyValueType, propertyName));
                 }
             }
         }

@@ -1,0 +1,106 @@
+using System;
+using System.IO;
+using System.Reflection;
+using Ixlazo.Unity;
+using Ixlazo.Validation.Validators;
+using Ixlazo.Windows.ViewModel.Validation;
+using Microsoft.Practices.Unity;
+
+namespace Ixlazo.Tests.ViewModel
+{
+    /// <summary>
+    /// Root view data: the order number is checked in the default ruleset "Entry"; the lines get "Line" under
+    /// "Entry" and "LineStrict" under "Strict" (list items map by the path without index, "Lines[]"); the address gets "Address" under "Entry".
+    /// </summary>
+    [DefaultRuleset("Entry")]
+    [RulesetMapping("Entry", "Line", "Lines[]")]
+    [RulesetMapping("Strict", "LineStrict", "Lines[]")]
+    [RulesetMapping("Entry", "Address", "Address")]
+    public class OrderViewData : ValidatableRootViewData
+    {
+        [CapAlphaNumericStringValidator(Ruleset = "Entry", MessageTemplate = "OrderNo: A-Z, 0-9")]
+        public virtual string OrderNo { get; set; }
+
+        public virtual AddressViewData Address { get; set; }
+
+        public virtual ValidatableNestedViewDataList<LineViewData> Lines { get; set; }
+    }
+
+    public class AddressViewData : ValidatableNestedViewData
+    {
+        [CapAlphaNumericStringValidator(Ruleset = "Address", MessageTemplate = "Zip: A-Z, 0-9")]
+        public virtual string Zip { get; set; }
+    }
+
+    public class LineViewData : ValidatableNestedViewData
+    {
+        [NumberValidator(IntegerLength = 3, Ruleset = "Line", MessageTemplate = "Quantity: 3 digits")]
+        [NumberValidator(IntegerLength = 1, Ruleset = "LineStrict", MessageTemplate = "Quantity: 1 digit")]
+        public virtual string Quantity { get; set; }
+    }
+
+    /// <summary>
+    /// A property type that intercepted view data does not support.
+    /// </summary>
+    public class CounterViewData : ValidatableRootViewData
+    {
+        public virtual int Count { get; set; }
+    }
+
+    /// <summary>
+    /// Loads the application container of this assembly from Config/ViewModel/IxlazoApplication.config, and with
+    /// <c>withScreens</c> also from Config/ViewModel/Ixlazo.Tests.config (event processing), the framework container
+    /// from IxlazoFramework.config there and no bootstrap file, while the framework is stopped; Dispose ends the
+    /// framework and restores the loader.
+    /// </summary>
+    internal sealed class ViewModelEnvironment : IDisposable
+    {
+        private readonly IUnityContainerLoader _previousLoader = UnityManager.ContainerLoader;
+
+        public ViewModelEnvironment(bool withScreens = false)
+        {
+            IxlazoFramework.Exit();
+            UnityManager.ContainerLoader = new ConfigFolderLoader(withScreens);
+        }
+
+        public void Dispose()
+        {
+            IxlazoFramework.Exit();
+            UnityManager.ContainerLoader = _previousLoader;
+        }
+
+        private sealed class ConfigFolderLoader : RuntimeUnityContainerLoader
+        {
+            private readonly bool _withScreens;
+
+            public ConfigFolderLoader(bool withScreens)
+            {
+                _withScreens = withScreens;
+                FrameworkContainerImporter = new FileConfigUnityContainerImporter(ConfigPath(FrameworkConfigurationPath));
+                ApplicationCommonContainerImporter = new FileConfigUnityContainerImporter(ConfigPath(ApplicationConfigurationPath));
+            }
+
+            private static string ConfigPath(string fileName)
+            {
+                return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "ViewModel", fileName);
+            }
+
+            public override void LoadBootstrapContainer(IUnityContainer container)
+            {
+            }
+
+            protected override void InternalLoadApplicationContainer(IUnityContainer container, AssemblyName assemblyName)
+            {
+                if (_withScreens)
+                {
+                    base.InternalLoadApplicationContainer(container, assemblyName);
+                }
+            }
+
+            protected override IUnityContainerImporter CreateApplicationContainerImporter(AssemblyName assemblyName)
+            {
+                return new FileConfigUnityContainerImporter(ConfigPath(assemblyName.Name + ".config"));
+            }
+        }
+    }
+}
