@@ -21,14 +21,14 @@ namespace WindowsClient
         /// </summary>
         public SecondForm()
         {
-            ViewData = new GreetingViewData();
+            ViewData = new SecondViewData();
             InitializeComponent();
         }
 
         /// <summary>
         /// ビュー データを取得します。
         /// </summary>
-        public GreetingViewData ViewData { get; private set; }
+        public SecondViewData ViewData { get; private set; }
 
         /// <summary>
         /// フォームのレイアウトを初期化します。

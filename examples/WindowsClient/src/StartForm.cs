@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Linq;
 using System.ServiceModel;
 using System.Windows.Forms;
 using Ixlazo.BizLogic;
@@ -11,6 +12,7 @@ using Ixlazo.Windows.Forms.Controls;
 using Ixlazo.Windows.Forms.Events;
 using Ixlazo.Windows.Forms.Events.ProcessComponents;
 using Ixlazo.Windows.Forms.FormForward;
+using Ixlazo.Windows.ViewModel.Validation;
 
 namespace WindowsClient
 {
@@ -20,6 +22,7 @@ namespace WindowsClient
     /// 挨拶ボタンは <see cref="EventProcessWorker"/> でクライアント側のビジネスロジックを、
     /// サービスボタンは "WcfChannel" 実行器で examples/ServiceHost の挨拶サービスを呼び出し、
     /// 次の画面ボタンは <see cref="FormForwarder"/> で画面ID "Second" へ遷移します。
+    /// 名前の検証エラーは入力のたびに <see cref="ErrorProvider"/> で表示し、挨拶ボタンでは検証エラーがあると実行しません。
     /// </summary>
     public class StartForm : Form, IEventProcCompFormLocker, IEventProcCompCompletionHandler,
         IEventProcCompProgressChangedHandler
@@ -38,14 +41,16 @@ namespace WindowsClient
         private ProgressBar progressBar;
         private EventProcessWorker greetWorker;
         private FormForwarder formForwarder;
+        private ErrorProvider errorProvider;
 
         /// <summary>
         /// コンストラクタです。
         /// </summary>
         public StartForm()
         {
-            ViewData = new GreetingViewData();
+            ViewData = ValidatableViewDataManager.CreateViewData<GreetingViewData>();
             InitializeComponent();
+            ViewData.PropertyChanged += new PropertyChangedEventHandler(this.ViewData_PropertyChanged);
         }
 
         /// <summary>
@@ -72,6 +77,7 @@ namespace WindowsClient
             this.progressBar = new ProgressBar();
             this.greetWorker = new EventProcessWorker(this.components);
             this.formForwarder = new FormForwarder(this.components);
+            this.errorProvider = new ErrorProvider(this.components);
             ((ISupportInitialize)this.selectableValuesProvider).BeginInit();
             this.SuspendLayout();
             // 
@@ -113,7 +119,7 @@ namespace WindowsClient
             this.nameTextBox.Location = new System.Drawing.Point(60, 132);
             this.nameTextBox.Name = "nameTextBox";
             this.nameTextBox.Size = new System.Drawing.Size(200, 20);
-            this.nameTextBox.DataBindings.Add("Text", this.ViewData, "Name");
+            this.nameTextBox.DataBindings.Add("Text", this.ViewData, "Name", false, DataSourceUpdateMode.OnPropertyChanged);
             // 
             // greetButton
             // 
@@ -162,6 +168,10 @@ namespace WindowsClient
             this.formForwarder.TargetControl = this;
             this.formForwarder.ForwardFormClosed += new EventHandler<ForwardFormClosedEventArgs>(this.formForwarder_ForwardFormClosed);
             // 
+            // errorProvider
+            // 
+            this.errorProvider.BlinkStyle = ErrorBlinkStyle.NeverBlink;
+            // 
             // StartForm
             // 
             this.ClientSize = new System.Drawing.Size(280, 238);
@@ -180,6 +190,18 @@ namespace WindowsClient
             ((ISupportInitialize)this.selectableValuesProvider).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
+        }
+
+        /// <summary>
+        /// 名前が設定されたときに、その検証エラーのメッセージを表示します。検証エラーがなければ消去します。
+        /// </summary>
+        private void ViewData_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == "Name")
+            {
+                this.errorProvider.SetError(this.nameTextBox, string.Join(Environment.NewLine,
+                    ViewData.ValidationErrors.Where(error => error.PropertyName == "Name").Select(error => error.Message)));
+            }
         }
 
         /// <summary>
