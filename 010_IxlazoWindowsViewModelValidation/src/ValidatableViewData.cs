@@ -72,7 +72,13 @@ namespace Ixlazo.Windows.ViewModel.Validation {
         /// </summary>
         [Browsable(false)]
         public IEnumerable<ValidationErrorInfo> ValidationErrors {
-            get { return _validationErrors.AsReadOnly(); }
+            get {
+                // An iterator, not a read-only list: DataCopy between view data finds no properties on it to copy,
+                // whereas it would try to rebuild a read-only list on the target and fail.
+                foreach (var error in _validationErrors) {
+                    yield return error;
+                }
+            }
         }
 
         /// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using Ixlazo.DataCopy;
 using Ixlazo.Windows.ViewModel.Validation;
 using Xunit;
 
@@ -73,6 +74,23 @@ namespace Ixlazo.Tests.ViewModel
 
                 Assert.True(order.HasError);
                 Assert.False(order.Lines[0].HasError);
+            }
+        }
+
+        [Fact]
+        public void CopyingBetweenViewDataCopiesTheValuesWhichTheTargetValidatesItself()
+        {
+            using (new ViewModelEnvironment())
+            {
+                OrderViewData source = ValidatableViewDataManager.CreateViewData<OrderViewData>();
+                OrderViewData target = ValidatableViewDataManager.CreateViewData<OrderViewData>();
+                source.OrderNo = "ab1";
+                source.Address.Zip = "Z1";
+
+                DataCopyManager.Copy(source, target);
+
+                Assert.Equal("Z1", target.Address.Zip);
+                Assert.Equal(new[] { "OrderNo:OrderNo: A-Z, 0-9" }, Messages(target));
             }
         }
     
