@@ -30,7 +30,7 @@ namespace Ixlazo.Windows.Forms.Controls.Design
                     builder.SetMainMessage( "[{0}]で編集開始", this.GetType() );
                     builder.AppendAddition( "Assembly.HashCode", this.GetType().Assembly.GetHashCode().ToString() );
                     builder.AppendAddition( "Ixlazo.Assembly.HashCode", typeof( Ixlazo.Version ).Assembly.GetHashCode().ToString() );
-                    builder.AppendAddition( "Ixlazo.Windows.Assembly.HashCode", typeof( Ixlazo.Windows.Forms.Version ).Assembly.GetHashCode().ToString() );
+                    builder.AppendAddition( "Ixlazo.Windows.Assembly.HashCode", typeof( Ixlazo.Windows.Version ).Assembly.GetHashCode().ToString() );
                     builder.AppendAddition( "Ixlazo.Design.Assembly.HashCode", typeof( Ixlazo.Design.Version ).Assembly.GetHashCode().ToString() );
                     builder.AppendAddition( "Ixlazo(Type.GetType(string)).Assembly.HashCode", Type.GetType( "Ixlazo.Version, Ixlazo" ).Assembly.GetHashCode().ToString() );
                     builder.AppendAddition( "Ixlazo(Type.GetType(string)).Windows.Assembly.HashCode", Type.GetType( "Ixlazo.Windows.Version, Ixlazo.Windows" ).Assembly.GetHashCode().ToString() );
