@@ -121,38 +121,6 @@ namespace Ixlazo.Windows.ViewModel.Validation {
         }
 
         /// <summary>
-        /// 既定のルールセットで、このビューデータの全てのプロパティを検証します。
-        /// </summary>
-        public void Validate() {
-            this.ViewDataValidator.ValidateViewDataByDefaultRuleset(this);
-        }
-
-        /// <summary>
-        /// 指定したルールセットで、このビューデータの全てのプロパティを検証します。
-        /// </summary>
-        /// <param name="ruleset">ルールセット</param>
-        public void Validate(string ruleset) {
-            this.ViewDataValidator.ValidateViewData(this, ruleset);
-        }
-
-        /// <summary>
-        /// 既定のルールセットで、指定したプロパティを検証します。
-        /// </summary>
-        /// <param name="propertyName">プロパティ名</param>
-        public void ValidateProperty(string propertyName) {
-            this.ViewDataValidator.ValidatePropertyByDefaultRuleset(this, propertyName);
-        }
-
-        /// <summary>
-        /// 指定したルールセットで、指定したプロパティを検証します。
-        /// </summary>
-        /// <param name="propertyName">プロパティ名</param>
-        /// <param name="ruleset">ルールセット</param>
-        public void ValidateProperty(string propertyName, string ruleset) {
-            this.ViewDataValidator.ValidateProperty(this, propertyName, ruleset);
-        }
-
-        /// <summary>
         /// 既定のルートのルールセットで、このビューデータと子孫のビューデータを検証します。
         /// </summary>
         public void ValidateAll() {

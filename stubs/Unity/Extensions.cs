@@ -6,14 +6,8 @@ using Microsoft.Practices.ObjectBuilder2;
 
 namespace Microsoft.Practices.Unity
 {
-    /// <summary>Configure&lt;T&gt;() で取得できるエクステンションです。</summary>
-    public interface IUnityContainerExtensionConfigurator
-    {
-        IUnityContainer Container { get; }
-    }
-
     /// <summary>コンテナに追加して登録や構築に加わるエクステンションの基底クラスです。</summary>
-    public abstract class UnityContainerExtension : IUnityContainerExtensionConfigurator
+    public abstract class UnityContainerExtension
     {
         private ExtensionContext _context;
 
@@ -29,7 +23,7 @@ namespace Microsoft.Practices.Unity
         }
 
         /// <summary>コンテナが追加時に呼び出し、続けて Initialize を呼び出します。</summary>
-        public void InitializeExtension(ExtensionContext context)
+        internal void InitializeExtension(ExtensionContext context)
         {
             if (context == null)
             {
@@ -56,7 +50,7 @@ namespace Microsoft.Practices.Unity
             Strategies = strategies;
         }
 
-        public IUnityContainer Container { get; private set; }
+        internal IUnityContainer Container { get; private set; }
 
         /// <summary>構築ストラテジです。子コンテナの構築でも親のストラテジが実行されます。</summary>
         public StagedStrategyChain Strategies { get; private set; }

@@ -50,38 +50,17 @@ namespace Microsoft.Practices.ObjectBuilder2
         {
             return (Type == null ? 0 : Type.GetHashCode()) ^ (Name == null ? 0 : Name.GetHashCode());
         }
-
-        public override string ToString()
-        {
-            return string.Format("Build Key[{0}, {1}]", Type, Name ?? "null");
-        }
     }
 
     /// <summary>1 回の構築の状態です。</summary>
     public interface IBuilderContext
     {
         /// <summary>構築中のキーです。TypeMapping 段階で登録先の型に置き換わります。</summary>
-        NamedTypeBuildKey BuildKey { get; set; }
-
-        /// <summary>要求されたキーです。</summary>
-        NamedTypeBuildKey OriginalBuildKey { get; }
-
-        /// <summary>構築済みのオブジェクトです。</summary>
-        object Existing { get; set; }
-
-        /// <summary>true にすると以降の段階を実行しません。</summary>
-        bool BuildComplete { get; set; }
-    }
-
-    public interface IBuilderStrategy
-    {
-        void PreBuildUp(IBuilderContext context);
-
-        void PostBuildUp(IBuilderContext context);
+        NamedTypeBuildKey BuildKey { get; }
     }
 
     /// <summary>何もしない構築ストラテジです。派生クラスが必要な処理をオーバーライドします。</summary>
-    public abstract class BuilderStrategy : IBuilderStrategy
+    public abstract class BuilderStrategy
     {
         public virtual void PreBuildUp(IBuilderContext context)
         {
@@ -96,14 +75,14 @@ namespace Microsoft.Practices.ObjectBuilder2
     public sealed class StagedStrategyChain
     {
         private readonly StagedStrategyChain _inner;
-        private readonly List<KeyValuePair<UnityBuildStage, IBuilderStrategy>> _strategies = new List<KeyValuePair<UnityBuildStage, IBuilderStrategy>>();
+        private readonly List<KeyValuePair<UnityBuildStage, BuilderStrategy>> _strategies = new List<KeyValuePair<UnityBuildStage, BuilderStrategy>>();
 
         internal StagedStrategyChain(StagedStrategyChain inner)
         {
             _inner = inner;
         }
 
-        public void Add(IBuilderStrategy strategy, UnityBuildStage stage)
+        public void Add(BuilderStrategy strategy, UnityBuildStage stage)
         {
             if (strategy == null)
             {
@@ -111,19 +90,19 @@ namespace Microsoft.Practices.ObjectBuilder2
             }
             lock (_strategies)
             {
-                _strategies.Add(new KeyValuePair<UnityBuildStage, IBuilderStrategy>(stage, strategy));
+                _strategies.Add(new KeyValuePair<UnityBuildStage, BuilderStrategy>(stage, strategy));
             }
         }
 
-        internal IEnumerable<IBuilderStrategy> MakeStrategyChain()
+        internal IEnumerable<BuilderStrategy> MakeStrategyChain()
         {
             // OrderBy is stable, so within a stage the parent's strategies and then the order of Add are kept.
             return Staged().OrderBy(p => p.Key).Select(p => p.Value).ToList();
         }
 
-        private List<KeyValuePair<UnityBuildStage, IBuilderStrategy>> Staged()
+        private List<KeyValuePair<UnityBuildStage, BuilderStrategy>> Staged()
         {
-            List<KeyValuePair<UnityBuildStage, IBuilderStrategy>> all = _inner == null ? new List<KeyValuePair<UnityBuildStage, IBuilderStrategy>>() : _inner.Staged();
+            List<KeyValuePair<UnityBuildStage, BuilderStrategy>> all = _inner == null ? new List<KeyValuePair<UnityBuildStage, BuilderStrategy>>() : _inner.Staged();
             lock (_strategies)
             {
                 all.AddRange(_strategies);
@@ -145,13 +124,16 @@ namespace Microsoft.Practices.ObjectBuilder2
             IsBuildUp = existing != null;
         }
 
-        public NamedTypeBuildKey BuildKey { get; set; }
+        public NamedTypeBuildKey BuildKey { get; internal set; }
 
-        public NamedTypeBuildKey OriginalBuildKey { get; private set; }
+        /// <summary>要求されたキーです。</summary>
+        internal NamedTypeBuildKey OriginalBuildKey { get; private set; }
 
-        public object Existing { get; set; }
+        /// <summary>構築済みのオブジェクトです。</summary>
+        internal object Existing { get; set; }
 
-        public bool BuildComplete { get; set; }
+        /// <summary>true にすると以降の段階を実行しません。</summary>
+        internal bool BuildComplete { get; set; }
 
         /// <summary>解決を行っているコンテナです。</summary>
         internal UnityContainer Container { get; private set; }
@@ -253,25 +235,13 @@ namespace Microsoft.Practices.ObjectBuilder2
                     throw new InvalidOperationException(string.Format(
                         "The type {0} cannot be constructed. You must configure the container to supply this value.", type));
                 }
-                ConstructorInfo ctor;
-                InjectionParameterValue[] values;
-                InjectionConstructor configured = c.Registration == null ? null : c.Registration.Members.OfType<InjectionConstructor>().LastOrDefault();
-                if (configured != null)
+                bool configured = c.Registration != null && c.Registration.Members.OfType<InjectionConstructor>().Any();
+                ConstructorInfo ctor = configured ? type.GetConstructor(Type.EmptyTypes) : SelectConstructor(type);
+                if (ctor == null)
                 {
-                    ctor = configured.Select(type);
-                    values = configured.Values;
+                    throw new InvalidOperationException(string.Format("The type {0} has no public parameterless constructor.", type));
                 }
-                else
-                {
-                    ctor = SelectConstructor(type);
-                    values = ctor.GetParameters().Select(p => (InjectionParameterValue)new ResolvedParameter(p.ParameterType, null)).ToArray();
-                }
-                ParameterInfo[] parameters = ctor.GetParameters();
-                object[] args = new object[parameters.Length];
-                for (int i = 0; i < args.Length; i++)
-                {
-                    args[i] = values[i].GetValue(c.Container, parameters[i].ParameterType);
-                }
+                object[] args = ctor.GetParameters().Select(p => c.Container.Build(p.ParameterType, null, null)).ToArray();
                 try
                 {
                     c.Existing = c.Activator != null ? c.Activator(type, ctor, args) : ctor.Invoke(args);
@@ -330,7 +300,7 @@ namespace Microsoft.Practices.ObjectBuilder2
                         {
                             throw new InvalidOperationException(string.Format("The type {0} has no settable property {1}.", type, injection.Name));
                         }
-                        plan[property.Name] = new KeyValuePair<PropertyInfo, InjectionParameterValue>(property, injection.Value ?? new ResolvedParameter(property.PropertyType, null));
+                        plan[property.Name] = new KeyValuePair<PropertyInfo, InjectionParameterValue>(property, injection.Value);
                     }
                 }
                 foreach (KeyValuePair<PropertyInfo, InjectionParameterValue> entry in plan.Values)

@@ -3,7 +3,6 @@
 // the project uses. This file holds lifetimes, injection members and values, attributes and the
 // resolution exception.
 using System;
-using System.Reflection;
 using System.Threading;
 
 namespace Microsoft.Practices.Unity
@@ -14,12 +13,10 @@ namespace Microsoft.Practices.Unity
         public abstract object GetValue();
 
         public abstract void SetValue(object newValue);
-
-        public abstract void RemoveValue();
     }
 
     /// <summary>毎回新しいオブジェクトを構築します (既定)。</summary>
-    public class TransientLifetimeManager : LifetimeManager
+    internal sealed class TransientLifetimeManager : LifetimeManager
     {
         public override object GetValue()
         {
@@ -27,10 +24,6 @@ namespace Microsoft.Practices.Unity
         }
 
         public override void SetValue(object newValue)
-        {
-        }
-
-        public override void RemoveValue()
         {
         }
     }
@@ -50,18 +43,13 @@ namespace Microsoft.Practices.Unity
             _value = newValue;
         }
 
-        public override void RemoveValue()
+        public void Dispose()
         {
             IDisposable disposable = Interlocked.Exchange(ref _value, null) as IDisposable;
             if (disposable != null)
             {
                 disposable.Dispose();
             }
-        }
-
-        public void Dispose()
-        {
-            RemoveValue();
         }
     }
 
@@ -70,8 +58,8 @@ namespace Microsoft.Practices.Unity
     {
     }
 
-    /// <summary>弱参照でオブジェクトを保持し、解放はしません。</summary>
-    public class ExternallyControlledLifetimeManager : LifetimeManager
+    /// <summary>弱参照でオブジェクトを保持し、解放はしません (コンテナ自身の登録に使います)。</summary>
+    internal sealed class ExternallyControlledLifetimeManager : LifetimeManager
     {
         private WeakReference _value = new WeakReference(null);
 
@@ -84,32 +72,6 @@ namespace Microsoft.Practices.Unity
         {
             _value = new WeakReference(newValue);
         }
-
-        public override void RemoveValue()
-        {
-            _value = new WeakReference(null);
-        }
-    }
-
-    /// <summary>スレッドごとに 1 つのオブジェクトを保持します。</summary>
-    public class PerThreadLifetimeManager : LifetimeManager
-    {
-        private readonly ThreadLocal<object> _value = new ThreadLocal<object>();
-
-        public override object GetValue()
-        {
-            return _value.Value;
-        }
-
-        public override void SetValue(object newValue)
-        {
-            _value.Value = newValue;
-        }
-
-        public override void RemoveValue()
-        {
-            _value.Value = null;
-        }
     }
 
     /// <summary>登録時に指定する注入の設定です。</summary>
@@ -117,14 +79,9 @@ namespace Microsoft.Practices.Unity
     {
     }
 
-    /// <summary>構築後に値を設定するプロパティです。値を省略するとプロパティの型を解決します。</summary>
+    /// <summary>構築後に値を設定するプロパティです。</summary>
     public class InjectionProperty : InjectionMember
     {
-        public InjectionProperty(string propertyName)
-        {
-            Name = propertyName;
-        }
-
         /// <summary>値が InjectionParameterValue ならそのまま、Type なら解決する型、その他は値そのものです。</summary>
         public InjectionProperty(string propertyName, object propertyValue)
         {
@@ -137,28 +94,9 @@ namespace Microsoft.Practices.Unity
         internal InjectionParameterValue Value { get; private set; }
     }
 
-    /// <summary>構築に使うコンストラクタと引数です (設定ファイルの &lt;constructor&gt; から作ります)。</summary>
+    /// <summary>引数なしのコンストラクタで構築します (設定ファイルの &lt;constructor/&gt; から作ります)。</summary>
     internal sealed class InjectionConstructor : InjectionMember
     {
-        private readonly Func<Type, ConstructorInfo> _select;
-
-        internal InjectionConstructor(Func<Type, ConstructorInfo> select, InjectionParameterValue[] values)
-        {
-            _select = select;
-            Values = values;
-        }
-
-        internal InjectionParameterValue[] Values { get; private set; }
-
-        internal ConstructorInfo Select(Type type)
-        {
-            ConstructorInfo ctor = _select(type);
-            if (ctor == null)
-            {
-                throw new InvalidOperationException(string.Format("The type {0} has no constructor matching the configured parameters.", type));
-            }
-            return ctor;
-        }
     }
 
     /// <summary>注入する値です。</summary>
@@ -174,7 +112,7 @@ namespace Microsoft.Practices.Unity
                 return parameter;
             }
             Type type = value as Type;
-            return type != null ? (InjectionParameterValue)new ResolvedParameter(type, null) : new InjectionParameter(value == null ? null : value.GetType(), value);
+            return type != null ? (InjectionParameterValue)new ResolvedParameter(type, null) : new InjectionParameter(value);
         }
     }
 
@@ -183,7 +121,7 @@ namespace Microsoft.Practices.Unity
     {
         private readonly object _value;
 
-        public InjectionParameter(Type parameterType, object parameterValue)
+        public InjectionParameter(object parameterValue)
         {
             _value = parameterValue;
         }
@@ -197,7 +135,7 @@ namespace Microsoft.Practices.Unity
     /// <summary>型を指定して、そのまま注入する値です (Type 型の値を解決させずに渡すときに使います)。</summary>
     public class InjectionParameter<TParameter> : InjectionParameter
     {
-        public InjectionParameter(TParameter parameterValue) : base(typeof(TParameter), parameterValue)
+        public InjectionParameter(TParameter parameterValue) : base(parameterValue)
         {
         }
     }
@@ -260,12 +198,6 @@ namespace Microsoft.Practices.Unity
             : base(string.Format("Resolution of the dependency failed, type = \"{0}\", name = \"{1}\". {2}",
                 typeRequested, nameRequested ?? "(none)", innerException == null ? null : innerException.Message), innerException)
         {
-            TypeRequested = typeRequested == null ? null : typeRequested.FullName;
-            NameRequested = nameRequested;
         }
-
-        public string TypeRequested { get; private set; }
-
-        public string NameRequested { get; private set; }
     }
 }

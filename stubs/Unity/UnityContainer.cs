@@ -101,7 +101,7 @@ namespace Microsoft.Practices.Unity
         }
 
         /// <summary>指定の型のエクステンションを返します。無い場合は null です。</summary>
-        public static TConfigurator Configure<TConfigurator>(this IUnityContainer container) where TConfigurator : IUnityContainerExtensionConfigurator
+        public static TConfigurator Configure<TConfigurator>(this IUnityContainer container) where TConfigurator : UnityContainerExtension
         {
             return (TConfigurator)container.Configure(typeof(TConfigurator));
         }
@@ -297,10 +297,10 @@ namespace Microsoft.Practices.Unity
                 throw new ObjectDisposedException(GetType().Name);
             }
             BuilderContext context = new BuilderContext(this, new NamedTypeBuildKey(t, name), existing);
-            List<IBuilderStrategy> done = new List<IBuilderStrategy>();
+            List<BuilderStrategy> done = new List<BuilderStrategy>();
             try
             {
-                foreach (IBuilderStrategy strategy in Strategies.MakeStrategyChain())
+                foreach (BuilderStrategy strategy in Strategies.MakeStrategyChain())
                 {
                     done.Add(strategy);
                     strategy.PreBuildUp(context);
@@ -379,11 +379,10 @@ namespace Microsoft.Practices.Unity
             return child;
         }
 
-        /// <summary>このコンテナが持つシングルトン (IDisposable のもの)、子コンテナ、エクステンションを解放します。</summary>
+        /// <summary>このコンテナが持つシングルトン (IDisposable のもの) と子コンテナを解放します。</summary>
         public override void Dispose()
         {
             List<IDisposable> owned;
-            List<UnityContainerExtension> extensions;
             lock (_sync)
             {
                 if (_disposed)
@@ -392,7 +391,6 @@ namespace Microsoft.Practices.Unity
                 }
                 _disposed = true;
                 owned = new List<IDisposable>(_owned);
-                extensions = new List<UnityContainerExtension>(_extensions);
                 _owned.Clear();
                 _extensions.Clear();
             }
@@ -406,10 +404,6 @@ namespace Microsoft.Practices.Unity
             for (int i = owned.Count - 1; i >= 0; i--)
             {
                 owned[i].Dispose();
-            }
-            foreach (IDisposable extension in extensions.OfType<IDisposable>())
-            {
-                extension.Dispose();
             }
         }
     }

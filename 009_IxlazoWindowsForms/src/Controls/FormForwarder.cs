@@ -119,7 +119,6 @@ namespace Ixlazo.Windows.Forms.Controls
             FormForwardContext context = new FormForwardContext();
             context.OpenerForm = TargetForm;
             context.ScreenId = screenId;
-            context.ForwardType = forwardType;
             context.ForwardGroup = ForwardGroup;
             context.Mapping = mapping;
             context.EventReporter = EventReporter;

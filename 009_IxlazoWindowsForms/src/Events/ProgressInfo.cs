@@ -1,7 +1,7 @@
 namespace Ixlazo.Windows.Forms.Events
 {
     /// <summary>
-    /// イベント処理の1つの段階が占める進捗率(0～100)の範囲を保持するクラスです。
+    /// イベント処理の1つの段階の開始時の進捗率(0～100)を保持するクラスです。
     /// </summary>
     public class ProgressInfo
     {
@@ -9,21 +9,6 @@ namespace Ixlazo.Windows.Forms.Events
         /// 段階の開始時の進捗率を取得する。
         /// </summary>
         public int Start { get; private set; }
-
-        /// <summary>
-        /// 段階の終了時の進捗率を取得する。
-        /// </summary>
-        public int End { get; private set; }
-
-        /// <summary>
-        /// 段階内で通知される値の最小値を取得する。
-        /// </summary>
-        public int Minimum { get; private set; }
-
-        /// <summary>
-        /// 段階内で通知される値の最大値を取得する。
-        /// </summary>
-        public int Maximum { get; private set; }
 
         /// <summary>
         /// 進捗率を指定して、新しいインスタンスを初期化する。
@@ -53,10 +38,9 @@ namespace Ixlazo.Windows.Forms.Events
         /// <param name="maximum">段階内で通知される値の最大値。</param>
         public ProgressInfo(int start, int end, int minimum, int maximum)
         {
+            // Only the start is reported (EventProcProgressManager.SetProgress); the end and the
+            // range inside the step are accepted for the callers' progress sets.
             Start = start;
-            End = end;
-            Minimum = minimum;
-            Maximum = maximum;
         }
     }
 }

@@ -15,11 +15,6 @@ namespace Ixlazo.Windows.Forms.FormForward
         private readonly List<Form> _forms = new List<Form>();
 
         /// <summary>
-        /// フォームごとの画面キーです。
-        /// </summary>
-        private readonly Dictionary<Form, ScreenKey> _screenKeys = new Dictionary<Form, ScreenKey>();
-
-        /// <summary>
         /// フォーム遷移グループの名前を指定して、<see cref="FormForwardGroupScope"/>の新しいインスタンスを初期化します。
         /// </summary>
         /// <param name="forwardGroup">フォーム遷移グループの名前。</param>
@@ -57,15 +52,13 @@ namespace Ixlazo.Windows.Forms.FormForward
         }
 
         /// <summary>
-        /// スコープを使用中のフォームの画面キーを取得します。
+        /// フォームの画面キーを、フォームの型の属性から取得します。
         /// </summary>
         /// <param name="form">フォーム。</param>
-        /// <returns>画面キー。スコープにないフォームの場合は既定値。</returns>
+        /// <returns>画面キー。</returns>
         public ScreenKey GetScreenKey(Form form)
         {
-            ScreenKey key;
-            _screenKeys.TryGetValue(form, out key);
-            return key;
+            return ScreenKey.FromFormType(form.GetType());
         }
 
         /// <summary>
@@ -81,7 +74,6 @@ namespace Ixlazo.Windows.Forms.FormForward
                 StartForm = form;
             }
             _forms.Add(form);
-            _screenKeys[form] = ScreenKey.FromFormType(form.GetType());
         }
 
         /// <summary>
@@ -91,7 +83,6 @@ namespace Ixlazo.Windows.Forms.FormForward
         public void RemoveForm(Form form)
         {
             _forms.Remove(form);
-            _screenKeys.Remove(form);
             if (object.ReferenceEquals(form, StartForm))
             {
                 StartForm = null;

@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using Ixlazo.Unity;
 using Ixlazo.Windows.Forms.Properties;
 using Ixlazo.Windows.Forms.Threading;
-using Microsoft.Practices.Unity;
 
 namespace Ixlazo.Windows.Forms.MessageNotification
 {
@@ -11,7 +10,7 @@ namespace Ixlazo.Windows.Forms.MessageNotification
     /// </summary>
     /// <remarks>
     /// メッセージは起動用コンテナに登録された <see cref="IMessageNotificationDisplayer"/> で表示します。
-    /// 登録されていない場合は <see cref="MessageNotificationDisplayer"/> を登録して使用します。
+    /// 登録されていない場合は <see cref="MessageNotificationDisplayer"/> を使用します。
     /// 表示は、表示中のフォームがあればそのUIスレッドで行うため、どのスレッドからでも呼び出せます。
     /// </remarks>
     public static class MessageNotifier
@@ -33,17 +32,10 @@ namespace Ixlazo.Windows.Forms.MessageNotification
         /// <returns>メッセージ表示を行うオブジェクト。</returns>
         private static IMessageNotificationDisplayer GetDisplayer()
         {
-            IUnityContainer container = UnityManager.GetBootstrapContainer();
-            IMessageNotificationDisplayer displayer =
-                UnityContainerUtility.TryResolve<IMessageNotificationDisplayer>(container);
-            if (displayer == null)
-            {
-                // 登録されていない場合は標準の表示機能を登録する
-                container.RegisterType<IMessageNotificationDisplayer, MessageNotificationDisplayer>(
-                    new ContainerControlledLifetimeManager());
-                displayer = container.Resolve<IMessageNotificationDisplayer>();
-            }
-            return displayer;
+            IMessageNotificationDisplayer displayer = UnityContainerUtility.TryResolve<IMessageNotificationDisplayer>(
+                UnityManager.GetBootstrapContainer());
+            // 登録されていない場合は標準の表示機能を使用する
+            return displayer ?? new MessageNotificationDisplayer();
         }
 
         /// <summary>

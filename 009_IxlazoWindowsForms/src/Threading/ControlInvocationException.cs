@@ -14,22 +14,6 @@ namespace Ixlazo.Windows.Forms.Threading
     public class ControlInvocationException : Exception
     {
         /// <summary>
-        /// <see cref="ControlInvocationException"/> のインスタンスを初期化します。
-        /// </summary>
-        public ControlInvocationException()
-        {
-        }
-
-        /// <summary>
-        /// メッセージを指定して、<see cref="ControlInvocationException"/> のインスタンスを初期化します。
-        /// </summary>
-        /// <param name="message">例外のメッセージ。</param>
-        public ControlInvocationException(string message)
-            : base(message)
-        {
-        }
-
-        /// <summary>
         /// メッセージと原因の例外を指定して、<see cref="ControlInvocationException"/> のインスタンスを初期化します。
         /// </summary>
         /// <param name="message">例外のメッセージ。</param>

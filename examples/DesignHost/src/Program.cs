@@ -7,6 +7,7 @@ using System.IO;
 using System.Windows.Forms;
 using DteStandIn;
 using EnvDTE;
+using Ixlazo.Windows.Forms.Controls;
 
 namespace Ixlazo.Examples.DesignHost
 {
@@ -22,13 +23,13 @@ namespace Ixlazo.Examples.DesignHost
         private const string ProjectName = "WindowsClient";
 
         /// <summary>
-        /// フォームに置くコンポーネントの型名です。ビルドに含まれていないものは置きません。
+        /// フォームに置くコンポーネントの型です。
         /// </summary>
-        private static readonly string[] ComponentTypeNames =
+        private static readonly Type[] ComponentTypes =
         {
-            "Ixlazo.Windows.Forms.Controls.EventProcessWorker, Ixlazo.Windows",
-            "Ixlazo.Windows.Forms.Controls.SelectableValuesProvider, Ixlazo.Windows",
-            "Ixlazo.Windows.Forms.Controls.FormForwarder, Ixlazo.Windows",
+            typeof( EventProcessWorker ),
+            typeof( SelectableValuesProvider ),
+            typeof( FormForwarder ),
         };
 
         /// <summary>
@@ -46,15 +47,11 @@ namespace Ixlazo.Examples.DesignHost
             surface.BeginLoad( typeof( WindowsClient.StartForm ) );
             var host = (IDesignerHost)surface.GetService( typeof( IDesignerHost ) );
 
-            foreach( string typeName in ComponentTypeNames )
+            foreach( Type type in ComponentTypes )
             {
-                Type type = Type.GetType( typeName );
-                if( type != null )
-                {
-                    // A toolbox item creates the component the way a drop does, so its designer
-                    // initialises it.
-                    new ToolboxItem( type ).CreateComponents( host, new Hashtable() );
-                }
+                // A toolbox item creates the component the way a drop does, so its designer
+                // initialises it.
+                new ToolboxItem( type ).CreateComponents( host, new Hashtable() );
             }
 
             // Mono's selection service accepts only controls, so the component to edit is chosen in a

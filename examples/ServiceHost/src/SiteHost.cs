@@ -6,7 +6,7 @@ using System.Runtime.ExceptionServices;
 using System.ServiceModel.Activation;
 using System.Text.RegularExpressions;
 using System.Web;
-using System.Web.Hosting;
+using Ixlazo.Examples.WebHost;
 using WcfServiceHost = System.ServiceModel.ServiceHost;
 
 namespace Ixlazo.Examples.ServiceHost
@@ -29,28 +29,14 @@ namespace Ixlazo.Examples.ServiceHost
         private readonly List<WcfServiceHost> _hosts = new List<WcfServiceHost>();
 
         /// <summary>
-        /// 実行中のアセンブリをサイトの bin に配置し、サイトのアプリケーションドメインに<typeparamref name="T"/>を作成します。
+        /// サイトのアプリケーションドメインに<typeparamref name="T"/>を作成します(WebHost の例の<see cref="WebServer.CreateHost"/>を使用します)。
         /// </summary>
         /// <typeparam name="T">サイトのアプリケーションドメインで動作するホストの型。</typeparam>
         /// <param name="siteFolder">サイトフォルダ(web.config、.svc、Ixlazo*.config を置くフォルダ)。</param>
         /// <returns>作成したホストのプロキシ。</returns>
         public static T Create<T>(string siteFolder) where T : SiteHost
         {
-            string sitePath = Path.GetFullPath(siteFolder);
-            string bin = Path.Combine(sitePath, "bin");
-            Directory.CreateDirectory(bin);
-            foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory))
-            {
-                string extension = Path.GetExtension(file).ToLowerInvariant();
-                string target = Path.Combine(bin, Path.GetFileName(file));
-                // Files already deployed are left alone: another site domain may have them loaded.
-                if ((extension == ".dll" || extension == ".exe")
-                    && (!File.Exists(target) || File.GetLastWriteTimeUtc(target) < File.GetLastWriteTimeUtc(file)))
-                {
-                    File.Copy(file, target, true);
-                }
-            }
-            return (T)ApplicationHost.CreateApplicationHost(typeof(T), "/", sitePath);
+            return (T)WebServer.CreateHost(typeof(T), Path.GetFullPath(siteFolder));
         }
 
         /// <summary>

@@ -51,7 +51,7 @@ namespace Ixlazo.Examples.WebHost {
         }
 
         /// <summary>
-        /// アセンブリと、同じフォルダにある参照先のアセンブリを bin にコピーします。
+        /// アセンブリと、同じフォルダにある参照先のアセンブリ(.dll、.exe)を bin にコピーします。
         /// </summary>
         private static void CopyToBin(Assembly assembly, string bin, HashSet<string> done) {
             string file = assembly.Location;
@@ -64,7 +64,8 @@ namespace Ixlazo.Examples.WebHost {
             File.Copy(file, target);
             string directory = Path.GetDirectoryName(file);
             foreach (AssemblyName name in assembly.GetReferencedAssemblies()) {
-                if (File.Exists(Path.Combine(directory, name.Name + ".dll"))) {
+                if (File.Exists(Path.Combine(directory, name.Name + ".dll"))
+                    || File.Exists(Path.Combine(directory, name.Name + ".exe"))) {
                     CopyToBin(Assembly.Load(name), bin, done);
                 }
             }

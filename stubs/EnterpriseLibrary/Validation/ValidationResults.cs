@@ -2,7 +2,6 @@
 // written from the project's calls, with only the members the project uses.
 using System.Collections;
 using System.Collections.Generic;
-using Microsoft.Practices.EnterpriseLibrary.Common.Utility;
 
 namespace Microsoft.Practices.EnterpriseLibrary.Validation
 {
@@ -17,9 +16,8 @@ namespace Microsoft.Practices.EnterpriseLibrary.Validation
         /// Adds a failure.
         /// </summary>
         /// <param name="validationResult">The failure.</param>
-        public void AddResult(ValidationResult validationResult)
+        internal void AddResult(ValidationResult validationResult)
         {
-            Guard.ArgumentNotNull(validationResult, "validationResult");
             _results.Add(validationResult);
         }
 
@@ -29,14 +27,6 @@ namespace Microsoft.Practices.EnterpriseLibrary.Validation
         public bool IsValid
         {
             get { return _results.Count == 0; }
-        }
-
-        /// <summary>
-        /// Gets the number of failures.
-        /// </summary>
-        public int Count
-        {
-            get { return _results.Count; }
         }
 
         /// <summary>

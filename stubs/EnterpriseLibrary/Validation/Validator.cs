@@ -2,7 +2,6 @@
 // written from the project's calls, with only the members the project uses.
 using System;
 using System.Globalization;
-using Microsoft.Practices.EnterpriseLibrary.Common.Utility;
 
 namespace Microsoft.Practices.EnterpriseLibrary.Validation
 {
@@ -52,19 +51,8 @@ namespace Microsoft.Practices.EnterpriseLibrary.Validation
         public ValidationResults Validate(object target)
         {
             ValidationResults results = new ValidationResults();
-            Validate(target, results);
+            DoValidate(target, target, null, results);
             return results;
-        }
-
-        /// <summary>
-        /// Validates <paramref name="target"/> and adds the failures to <paramref name="validationResults"/>.
-        /// </summary>
-        /// <param name="target">The value to validate.</param>
-        /// <param name="validationResults">The results to add to.</param>
-        public void Validate(object target, ValidationResults validationResults)
-        {
-            Guard.ArgumentNotNull(validationResults, "validationResults");
-            DoValidate(target, target, null, validationResults);
         }
 
         /// <summary>
@@ -96,7 +84,7 @@ namespace Microsoft.Practices.EnterpriseLibrary.Validation
         /// <param name="key">The key of the value.</param>
         protected void LogValidationResult(ValidationResults validationResults, string message, object target, string key)
         {
-            validationResults.AddResult(new ValidationResult(message, target, key, Tag, this));
+            validationResults.AddResult(new ValidationResult(message, Tag));
         }
     }
 }

@@ -16,7 +16,7 @@ namespace Microsoft.Practices.Unity.Configuration
     /// &lt;unity&gt; 構成セクションです。次の形式を読みます。
     /// typeAliases/typeAlias(alias, type)、containers/container(name) の下に
     /// extensions/add(type)、types/type(type, mapTo, name) と lifetime(type)、
-    /// typeConfig の constructor/param(name, parameterType) と property(name, propertyType)
+    /// typeConfig の constructor (引数なしのコンストラクタ) と property(name, propertyType)
     /// (子要素 dependency(name, type) か value(value, type, typeConverter))、
     /// instances/add(name, type, value, typeConverter)。
     /// </summary>
@@ -127,15 +127,7 @@ namespace Microsoft.Practices.Unity.Configuration
 
         private LifetimeManager CreateLifetime(string name)
         {
-            switch (name.ToLowerInvariant())
-            {
-                case "singleton": return new ContainerControlledLifetimeManager();
-                case "external": return new ExternallyControlledLifetimeManager();
-                case "perthread": return new PerThreadLifetimeManager();
-                case "transient": return new TransientLifetimeManager();
-                case "hierarchical": return new HierarchicalLifetimeManager();
-                default: return (LifetimeManager)Activator.CreateInstance(GetType(name));
-            }
+            return name == "singleton" ? new ContainerControlledLifetimeManager() : (LifetimeManager)Activator.CreateInstance(GetType(name));
         }
 
         private IEnumerable<InjectionMember> InjectionMembers(XElement typeConfig, Type target)
@@ -144,48 +136,20 @@ namespace Microsoft.Practices.Unity.Configuration
             {
                 yield break;
             }
-            XElement constructor = typeConfig.Element("constructor");
-            if (constructor != null)
+            if (typeConfig.Element("constructor") != null)
             {
-                List<XElement> parameters = constructor.Elements("param").ToList();
-                Func<Type, ConstructorInfo> select = t => t.GetConstructors().FirstOrDefault(c => Matches(c.GetParameters(), parameters));
-                ConstructorInfo ctor = select(target);
-                ParameterInfo[] infos = ctor == null ? new ParameterInfo[0] : ctor.GetParameters();
-                yield return new InjectionConstructor(select, parameters.Select((p, i) => Value(p, ParameterType(p, "parameterType", i < infos.Length ? infos[i].ParameterType : null))).ToArray());
+                yield return new InjectionConstructor();
             }
             foreach (XElement property in typeConfig.Elements("property"))
             {
                 string name = UnityConfigurationSection.Required(property, "name");
+                string propertyType = (string)property.Attribute("propertyType");
                 PropertyInfo info = target.GetProperty(name);
-                yield return new InjectionProperty(name, Value(property, ParameterType(property, "propertyType", info == null ? null : info.PropertyType)));
+                yield return new InjectionProperty(name, Value(property, !string.IsNullOrEmpty(propertyType) ? GetType(propertyType) : info == null ? null : info.PropertyType));
             }
         }
 
-        private bool Matches(ParameterInfo[] infos, List<XElement> parameters)
-        {
-            if (infos.Length != parameters.Count)
-            {
-                return false;
-            }
-            for (int i = 0; i < infos.Length; i++)
-            {
-                string name = (string)parameters[i].Attribute("name");
-                string type = (string)parameters[i].Attribute("parameterType");
-                if ((!string.IsNullOrEmpty(name) && name != infos[i].Name) || (!string.IsNullOrEmpty(type) && GetType(type) != infos[i].ParameterType))
-                {
-                    return false;
-                }
-            }
-            return true;
-        }
-
-        private Type ParameterType(XElement element, string attribute, Type reflected)
-        {
-            string name = (string)element.Attribute(attribute);
-            return string.IsNullOrEmpty(name) ? reflected : GetType(name);
-        }
-
-        /// <summary>param/property の子要素 dependency か value から値を作ります。子要素が無い場合は型を解決します。</summary>
+        /// <summary>property の子要素 dependency か value から値を作ります。子要素が無い場合は型を解決します。</summary>
         private InjectionParameterValue Value(XElement element, Type type)
         {
             XElement dependency = element.Element("dependency");
@@ -198,7 +162,7 @@ namespace Microsoft.Practices.Unity.Configuration
                 {
                     throw new ConfigurationErrorsException(string.Format("The type of the value of <{0} name=\"{1}\"> is not known.", element.Name, element.Attribute("name")));
                 }
-                return new InjectionParameter(converted, Convert((string)value.Attribute("value"), converted, (string)value.Attribute("typeConverter")));
+                return new InjectionParameter(Convert((string)value.Attribute("value"), converted, (string)value.Attribute("typeConverter")));
             }
             string dependencyType = dependency == null ? null : (string)dependency.Attribute("type");
             return new ResolvedParameter(string.IsNullOrEmpty(dependencyType) ? type : GetType(dependencyType), dependency == null ? null : (string)dependency.Attribute("name"));

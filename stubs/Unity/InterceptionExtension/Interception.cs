@@ -138,7 +138,7 @@ namespace Microsoft.Practices.Unity.InterceptionExtension
                     return;
                 }
                 ITypeInterceptor interceptor = _owner.Find(_owner._typeInterceptors, _owner._defaultTypeInterceptors, c.BuildKey);
-                if (interceptor == null || !interceptor.CanIntercept(c.BuildKey.Type))
+                if (interceptor == null)
                 {
                     return;
                 }
@@ -177,10 +177,6 @@ namespace Microsoft.Practices.Unity.InterceptionExtension
                 if (interceptor == null)
                 {
                     return;
-                }
-                if (!interceptor.CanIntercept(key.Type))
-                {
-                    throw new InvalidOperationException(string.Format("The interceptor {0} cannot intercept the type {1}.", interceptor.GetType(), key.Type));
                 }
                 HandlerSource handlers = new HandlerSource(_owner, c.Container, c.Existing.GetType());
                 if (handlers.Intercepts(key.Type))
@@ -340,9 +336,7 @@ namespace Microsoft.Practices.Unity.InterceptionExtension
     /// <summary>呼び出しの引数です。</summary>
     public interface IParameterCollection
     {
-        object this[int index] { get; set; }
-
-        int Count { get; }
+        object this[int index] { get; }
     }
 
     internal sealed class MethodInvocation : IMethodInvocation, IParameterCollection
@@ -368,12 +362,6 @@ namespace Microsoft.Practices.Unity.InterceptionExtension
         object IParameterCollection.this[int index]
         {
             get { return _arguments[index]; }
-            set { _arguments[index] = value; }
-        }
-
-        int IParameterCollection.Count
-        {
-            get { return _arguments.Length; }
         }
 
         internal object[] Values

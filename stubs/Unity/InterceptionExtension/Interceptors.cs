@@ -35,27 +35,14 @@ namespace Microsoft.Practices.Unity.InterceptionExtension
     /// <summary>インターフェイスか MarshalByRefObject の派生クラスを、透過プロキシ (RealProxy) で包みます。</summary>
     public class TransparentProxyInterceptor : IInstanceInterceptor
     {
-        public virtual bool CanIntercept(Type t)
+        public bool CanIntercept(Type t)
         {
             return t.IsInterface || typeof(MarshalByRefObject).IsAssignableFrom(t);
         }
 
         public object CreateProxy(Type t, object target, Func<MethodBase, ICallHandler[]> handlers)
         {
-            if (!CanIntercept(t))
-            {
-                throw new ArgumentException(string.Format("The interceptor {0} cannot intercept the type {1}.", GetType(), t));
-            }
             return new InterceptingRealProxy(t, target, handlers).GetTransparentProxy();
-        }
-    }
-
-    /// <summary>インターフェイスを、透過プロキシ (RealProxy) で包みます。</summary>
-    public class InterfaceInterceptor : TransparentProxyInterceptor
-    {
-        public override bool CanIntercept(Type t)
-        {
-            return t.IsInterface;
         }
     }
 

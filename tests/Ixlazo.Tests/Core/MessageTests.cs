@@ -13,11 +13,8 @@ namespace Ixlazo.Tests.Core
         {
             Assert.Equal("引数'name'は空文字列にできません。",
                 MessageResources.ErrorInvalidArgumentEmptyString.GetMessage("name"));
-        }
 
-        [Fact]
-        public void MissingOrExtraArgumentsDoNotFail()
-        {
+            // Missing or extra arguments do not fail.
             string template = MessageResources.ErrorInitializationFailed.MessageTemplate;
 
             Assert.Equal(template, MessageResources.ErrorInitializationFailed.GetMessage());

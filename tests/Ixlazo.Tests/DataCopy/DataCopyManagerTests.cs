@@ -31,7 +31,8 @@ namespace Ixlazo.Tests.DataCopy
         [Fact]
         public void CopiesObjectGraphByPropertyName()
         {
-            var view = new CustomerView { Orders = new List<OrderView> { new OrderView { Name = "old" } } };
+            // An existing array of another size is replaced.
+            var view = new CustomerView { Orders = new List<OrderView> { new OrderView { Name = "old" } }, Tags = new[] { "x", "y", "z" } };
 
             DataCopyManager.Copy(NewCustomer(), view);
 
@@ -53,16 +54,6 @@ namespace Ixlazo.Tests.DataCopy
             Assert.Equal(2, copy.Orders[1].Id);
             Assert.Equal(new[] { "a", "b" }, copy.Tags);
             Assert.NotSame(source.Tags, copy.Tags);
-        }
-
-        [Fact]
-        public void CopiesIntoExistingFixedSizeArray()
-        {
-            var view = new CustomerView { Tags = new[] { "x", "y", "z" } };
-
-            DataCopyManager.Copy(NewCustomer(), view);
-
-            Assert.Equal(new[] { "a", "b" }, view.Tags);
         }
 
         [Fact]

@@ -67,8 +67,8 @@ namespace Ixlazo.Tests.FormForward
     }
 
     /// <summary>
-    /// Loads the containers from Config/FormForward (IxlazoFramework.config: DataCopy; IxlazoApplication.config:
-    /// FormForwardExtension) while the framework is stopped; Dispose ends the framework and restores the loader.
+    /// Loads the application container from Config/FormForward/IxlazoApplication.config (FormForwardExtension) while the
+    /// framework is stopped; Dispose ends the framework and restores the loader.
     /// </summary>
     internal sealed class FormForwardEnvironment : IDisposable
     {
@@ -106,7 +106,6 @@ namespace Ixlazo.Tests.FormForward
         {
             public ConfigFolderLoader()
             {
-                FrameworkContainerImporter = new FileConfigUnityContainerImporter(ConfigPath(FrameworkConfigurationPath));
                 ApplicationCommonContainerImporter = new FileConfigUnityContainerImporter(ConfigPath(ApplicationConfigurationPath));
             }
 

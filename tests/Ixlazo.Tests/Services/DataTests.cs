@@ -29,16 +29,10 @@ namespace Ixlazo.Tests.Services
             Assert.Equal(
                 new[] { new KeyValuePair<string, string>("B", "Blue"), new KeyValuePair<string, string>("R", "Red") },
                 rows);
-        }
 
-        [Fact]
-        public void EmptyResultGivesEmptyList()
-        {
-            DbCommandExecutor executor = DbAccessManager.GetDbCommandExecutor<DbCommandExecutor>(Container, null);
-            ColorTable.Create(executor);
-
+            // An empty result gives an empty list.
             Assert.Empty(executor.GetDataList(
-                command => command.CommandText = "SELECT Name FROM Colors",
+                command => command.CommandText = "SELECT Name FROM Colors WHERE Code = 'X'",
                 (record, mappings) => record.GetString(mappings.GetIndex("Name"))));
         }
     }

@@ -83,11 +83,8 @@ namespace Ixlazo.Tests.Services
             Assert.Equal(IxlazoSoapFaultErrorTypes.BizLogicFailure, soapFault.ErrorType);
             IIxlazoSoapFaultErrorMessage message = Assert.Single(soapFault.ErrorMessages);
             Assert.Equal(new[] { "none", "x,y" }, IxlazoSoapFaultUtility.SplitArguments(message.Arguments));
-        }
 
-        [Fact]
-        public void FaultWithoutIxlazoShapeGivesNull()
-        {
+            // A fault without the IxlazoSoapFault shape, or without detail, gives null.
             Assert.Null(IxlazoSoapFaultUtility.GetIxlazoSoapFault(new FaultException<string>("plain")));
             Assert.Null(IxlazoSoapFaultUtility.GetIxlazoSoapFault(new FaultException<OrderServiceFault>(null)));
         }

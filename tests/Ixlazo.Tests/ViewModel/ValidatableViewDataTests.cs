@@ -9,8 +9,8 @@ using Xunit;
 namespace Ixlazo.Tests.ViewModel
 {
     /// <summary>
-    /// View data created by ValidatableViewDataManager from the application container that
-    /// Config/ViewModel/IxlazoApplication.config sets up (Interception, SetInterceptorExtension, ValidatableViewDataExtension).
+    /// View data created by ValidatableViewDataManager from the application container that IxlazoApplication.config
+    /// (Interception, SetInterceptorExtension) and Config/ViewModel/Ixlazo.Tests.config (ValidatableViewDataExtension) set up.
     /// </summary>
     [Collection("Windows")]
     public class ValidatableViewDataTests

@@ -73,7 +73,7 @@ namespace Ixlazo.Tests.ViewModel
         [Fact]
         public void InvalidViewDataStopsTheRunAndItsErrorsAreShownAsOneMessage()
         {
-            using (new ViewModelEnvironment(true))
+            using (new ViewModelEnvironment())
             using (OrderScreen screen = new OrderScreen())
             {
                 RecordingDisplayer displayer = new RecordingDisplayer();

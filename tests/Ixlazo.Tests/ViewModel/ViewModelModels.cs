@@ -48,19 +48,18 @@ namespace Ixlazo.Tests.ViewModel
     }
 
     /// <summary>
-    /// Loads the application container of this assembly from Config/ViewModel/IxlazoApplication.config, and with
-    /// <c>withScreens</c> also from Config/ViewModel/Ixlazo.Tests.config (event processing), the framework container
-    /// from IxlazoFramework.config there and no bootstrap file, while the framework is stopped; Dispose ends the
+    /// Loads the application container of this assembly from Config/ViewModel/Ixlazo.Tests.config (view data and
+    /// event processing that validates it), and no bootstrap file, while the framework is stopped; Dispose ends the
     /// framework and restores the loader.
     /// </summary>
     internal sealed class ViewModelEnvironment : IDisposable
     {
         private readonly IUnityContainerLoader _previousLoader = UnityManager.ContainerLoader;
 
-        public ViewModelEnvironment(bool withScreens = false)
+        public ViewModelEnvironment()
         {
             IxlazoFramework.Exit();
-            UnityManager.ContainerLoader = new ConfigFolderLoader(withScreens);
+            UnityManager.ContainerLoader = new ConfigFolderLoader();
         }
 
         public void Dispose()
@@ -71,35 +70,14 @@ namespace Ixlazo.Tests.ViewModel
 
         private sealed class ConfigFolderLoader : RuntimeUnityContainerLoader
         {
-            private readonly bool _withScreens;
-
-            public ConfigFolderLoader(bool withScreens)
-            {
-                _withScreens = withScreens;
-                FrameworkContainerImporter = new FileConfigUnityContainerImporter(ConfigPath(FrameworkConfigurationPath));
-                ApplicationCommonContainerImporter = new FileConfigUnityContainerImporter(ConfigPath(ApplicationConfigurationPath));
-            }
-
-            private static string ConfigPath(string fileName)
-            {
-                return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "ViewModel", fileName);
-            }
-
             public override void LoadBootstrapContainer(IUnityContainer container)
             {
             }
 
-            protected override void InternalLoadApplicationContainer(IUnityContainer container, AssemblyName assemblyName)
-            {
-                if (_withScreens)
-                {
-                    base.InternalLoadApplicationContainer(container, assemblyName);
-                }
-            }
-
             protected override IUnityContainerImporter CreateApplicationContainerImporter(AssemblyName assemblyName)
             {
-                return new FileConfigUnityContainerImporter(ConfigPath(assemblyName.Name + ".config"));
+                return new FileConfigUnityContainerImporter(
+                    Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "ViewModel", assemblyName.Name + ".config"));
             }
         }
     }

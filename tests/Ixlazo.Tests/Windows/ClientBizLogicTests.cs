@@ -36,9 +36,9 @@ namespace Ixlazo.Tests.Windows
         [Fact]
         public void ClientBizLogicKeepsFormsUserControlsAndViewDataOutOfDiscovery()
         {
-            using (new WindowsTestEnvironment("IxlazoBootstrap.config"))
+            using (new WindowsTestEnvironment())
             {
-                // IxlazoApplication.config adds ClientBizLogicExtension to the application container.
+                // Config/Windows/Ixlazo.Tests.config adds ClientBizLogicExtension to the application container.
                 var container = UnityManager.GetApplicationContainer(typeof(OrderBizLogic).Assembly.GetName());
                 var infoManager = UnityContainerUtility.Resolve<IBizLogicInfoManager>(container, "ClientBizLogic");
 

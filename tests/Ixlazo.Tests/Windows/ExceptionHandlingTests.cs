@@ -24,7 +24,7 @@ namespace Ixlazo.Tests.Windows
                 new EventProcUnexpectedServerException("server", serverErrors),
             };
 
-            using (var env = new WindowsTestEnvironment("IxlazoBootstrap.config"))
+            using (var env = new WindowsTestEnvironment())
             {
                 foreach (var exception in exceptions)
                 {
@@ -38,13 +38,20 @@ namespace Ixlazo.Tests.Windows
                     "エラー:サーバへの接続に失敗しました。クライアントアプリケーションの処理を継続できません。",
                     "エラー:予期せぬサーバから例外が送出されました。" + Environment.NewLine + "Disk full(E01)" + Environment.NewLine,
                 }, env.Dialogs);
-                Assert.Equal(new[]
+                // Each entry: the message, then the logged exception on the next line.
+                string[] logged =
                 {
-                    "biz|BizLogicException",
-                    "late|TimeoutException",
-                    "fault|FaultException",
-                    "予期せぬサーバから例外が送出されました。" + Environment.NewLine + "Disk full(E01)" + Environment.NewLine + "|EventProcUnexpectedServerException",
-                }, WindowsTestEnvironment.ErrorLog);
+                    "biz" + Environment.NewLine + typeof(BizLogicException),
+                    "late" + Environment.NewLine + typeof(TimeoutException),
+                    "fault" + Environment.NewLine + typeof(FaultException),
+                    "予期せぬサーバから例外が送出されました。" + Environment.NewLine + "Disk full(E01)" + Environment.NewLine
+                        + Environment.NewLine + typeof(EventProcUnexpectedServerException),
+                };
+                Assert.Equal(logged.Length, WindowsTestEnvironment.ErrorLog.Count);
+                for (int i = 0; i < logged.Length; i++)
+                {
+                    Assert.StartsWith("Error:" + logged[i] + ": ", WindowsTestEnvironment.ErrorLog[i]);
+                }
             }
         }
     }

@@ -65,7 +65,7 @@ namespace Ixlazo.Tests.Windows
         [Fact]
         public void ProviderFillsListControlsFromCategoryOfApplicationContainer()
         {
-            using (new WindowsTestEnvironment("IxlazoBootstrap.config"))
+            using (new WindowsTestEnvironment())
             {
                 IxlazoFramework.Run();
                 using (var form = new FruitForm())

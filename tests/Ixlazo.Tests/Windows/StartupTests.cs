@@ -1,7 +1,10 @@
+using System;
 using System.Linq;
 using System.Windows.Forms;
 using Ixlazo.Initialization;
+using Ixlazo.Unity;
 using Ixlazo.Windows.Forms;
+using Microsoft.Practices.Unity;
 using Xunit;
 
 namespace Ixlazo.Tests.Windows
@@ -55,7 +58,7 @@ namespace Ixlazo.Tests.Windows
         [Fact]
         public void StartupFormShowsStartFormInitializesAfterShownAndExitsOnClose()
         {
-            using (var env = new WindowsTestEnvironment("IxlazoBootstrap.config"))
+            using (var env = new WindowsTestEnvironment())
             {
                 TestStartForm.WasShown = RecordingInitializer.InitializeRan = RecordingInitializer.TerminateRan =
                     RecordingInitializer.StartFormShownBeforeInitialize = false;
@@ -72,15 +75,17 @@ namespace Ixlazo.Tests.Windows
         [Fact]
         public void BadStartFormTypeGoesToInitializationFailureHandler()
         {
-            using (var env = new WindowsTestEnvironment("IxlazoBootstrap.BadStartForm.config"))
+            using (var env = new WindowsTestEnvironment())
             {
+                // Not a Form.
+                UnityManager.GetBootstrapContainer().RegisterInstance<Type>("StartFormType", typeof(object));
                 var startup = new IxlazoStartupForm();
                 // The hidden startup form stays open after the failure; it is closed once the error is shown.
                 env.DialogClosed = startup.Close;
                 WindowsTestEnvironment.Run(startup);
 
                 Assert.Equal(new[] { "エラー:予期せぬエラーが発生しました。" }, env.Dialogs);
-                Assert.Equal("NullReferenceException", WindowsTestEnvironment.ErrorLog.Single().Split('|')[1]);
+                Assert.Contains(Environment.NewLine + typeof(NullReferenceException) + ": ", WindowsTestEnvironment.ErrorLog.Single());
             }
         }
     }

@@ -1,6 +1,4 @@
 using System.Configuration;
-using System.Xml;
-using IXLAZO.Fw.Common.Configuration;
 
 namespace IXLAZO.Fw.Web.Configuration.Sql {
     /// <summary>
@@ -9,27 +7,17 @@ namespace IXLAZO.Fw.Web.Configuration.Sql {
     /// <remarks>
     /// SQL文は &lt;files&gt; に列挙した外部設定ファイルに記述します。
     /// </remarks>
-    public class SqlConfigurationSection : ConfigurationSection {
-        /// <summary> 外部設定ファイルのエレメント名。 </summary>
-        private const string FILES_ELEMENT_NAME = "files";
-
-        /// <summary>SQL定義情報のコレクション。</summary>
-        private readonly ExternalElementCollection<SqlElement> _sqls
-            = new ExternalElementCollection<SqlElement>("sql", element => element.Name);
-
+    public class SqlConfigurationSection : ExternalConfigurationSection<SqlElement> {
         /// <summary>
-        /// 外部設定ファイルのコレクション。
+        /// コンストラクタ。
         /// </summary>
-        [ConfigurationProperty(FILES_ELEMENT_NAME, IsRequired = true)]
-        public FileElementCollection Files {
-            get { return (FileElementCollection)base[FILES_ELEMENT_NAME]; }
-        }
+        public SqlConfigurationSection() : base("sql", element => element.Name) { }
 
         /// <summary>
         /// SQL定義情報のコレクション。
         /// </summary>
         public ExternalElementCollection<SqlElement> Sqls {
-            get { return _sqls; }
+            get { return Elements; }
         }
 
         /// <summary>
@@ -37,11 +25,7 @@ namespace IXLAZO.Fw.Web.Configuration.Sql {
         /// </summary>
         /// <exception cref="ConfigurationErrorsException">外部設定ファイルが不正な場合。</exception>
         public void CreateSqlElements() {
-            foreach (FileElement file in Files) {
-                using (XmlReader reader = file.CreateReader()) {
-                    _sqls.Load(reader);
-                }
-            }
+            LoadElements();
         }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using Ixlazo.ExceptionHandling;
-using Ixlazo.Threading;
 using Ixlazo.Windows.Forms.MessageNotification;
 using Ixlazo.Windows.Forms.Properties;
 using Ixlazo.Windows.Forms.Threading;
@@ -37,18 +36,19 @@ namespace Ixlazo.Windows.Forms.Events.ProcessComponents
             ArgumentChecker.CheckNotNull("context", context);
             ArgumentChecker.CheckNotNull("exception", exception);
 
+            // キャンセルかどうかは、イベント処理が結果に設定済み
+            if (result.Cancelled)
+            {
+                ShowCanceledMessage(context);
+                return true;
+            }
+
             // 画面スレッドで発生した例外は、元の例外で判定する
             Exception cause = exception;
             ControlInvocationException invocationException = exception as ControlInvocationException;
             if (invocationException != null && invocationException.OriginalInnerException != null)
             {
                 cause = invocationException.OriginalInnerException;
-            }
-
-            if (cause is EventProcCancelException || cause is InvocationCancelException)
-            {
-                ShowCanceledMessage(context);
-                return true;
             }
 
             // 処理を継続できない場合は、通知せずに終える

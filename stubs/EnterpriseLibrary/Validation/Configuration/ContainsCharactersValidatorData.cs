@@ -1,6 +1,5 @@
 // Stand-in for Enterprise Library's validation application block, which no package registry serves here;
 // written from the project's calls, with only the members the project uses.
-using System;
 using System.Configuration;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
 
@@ -9,7 +8,7 @@ namespace Microsoft.Practices.EnterpriseLibrary.Validation.Configuration
     /// <summary>
     /// Configuration element of a <see cref="ContainsCharactersValidator"/>.
     /// </summary>
-    public class ContainsCharactersValidatorData : ValueValidatorData
+    public abstract class ContainsCharactersValidatorData : ValueValidatorData
     {
         private const string CharacterSetProperty = "characterSet";
         private const string ContainsCharactersProperty = "containsCharacter";
@@ -28,14 +27,6 @@ namespace Microsoft.Practices.EnterpriseLibrary.Validation.Configuration
         {
             get { return (ContainsCharacters)this[ContainsCharactersProperty]; }
             set { this[ContainsCharactersProperty] = value; }
-        }
-
-        /// <summary>
-        /// Creates a <see cref="ContainsCharactersValidator"/>.
-        /// </summary>
-        protected override Validator DoCreateValidator(Type targetType)
-        {
-            return new ContainsCharactersValidator(CharacterSet, ContainsCharacters, MessageTemplate, Negated);
         }
     }
 }

@@ -10,7 +10,7 @@ namespace Microsoft.Practices.EnterpriseLibrary.Validation.Configuration
     /// <summary>
     /// Configuration element of a <see cref="RegexValidator"/>.
     /// </summary>
-    public class RegexValidatorData : ValueValidatorData
+    public abstract class RegexValidatorData : ValueValidatorData
     {
         private const string PatternProperty = "pattern";
         private const string OptionsProperty = "options";
@@ -53,14 +53,6 @@ namespace Microsoft.Practices.EnterpriseLibrary.Validation.Configuration
         public Type PatternResourceType
         {
             get { return string.IsNullOrEmpty(PatternResourceTypeName) ? null : Type.GetType(PatternResourceTypeName, true); }
-        }
-
-        /// <summary>
-        /// Creates a <see cref="RegexValidator"/>.
-        /// </summary>
-        protected override Validator DoCreateValidator(Type targetType)
-        {
-            return new RegexValidator(Pattern, PatternResourceName, PatternResourceType, Options, MessageTemplate, Negated);
         }
     }
 }

@@ -2,8 +2,6 @@
 // written from the project's calls, with only the members the project uses.
 using System;
 using System.Globalization;
-using Microsoft.Practices.EnterpriseLibrary.Common.Configuration;
-using Microsoft.Practices.EnterpriseLibrary.Validation.Configuration;
 
 namespace Microsoft.Practices.EnterpriseLibrary.Validation.Validators
 {
@@ -11,8 +9,7 @@ namespace Microsoft.Practices.EnterpriseLibrary.Validation.Validators
     /// Checks that a string contains any (or all) of the characters of a set.
     /// Message placeholders: {0} value, {1} key, {2} tag, {3} character set, {4} <see cref="ContainsCharacters"/>.
     /// </summary>
-    [ConfigurationElementType(typeof(ContainsCharactersValidatorData))]
-    public class ContainsCharactersValidator : ValueValidator<string>
+    public abstract class ContainsCharactersValidator : ValueValidator<string>
     {
         /// <summary>
         /// Creates the validator.
@@ -21,7 +18,7 @@ namespace Microsoft.Practices.EnterpriseLibrary.Validation.Validators
         /// <param name="containsCharacters">Whether any or all of them must occur.</param>
         /// <param name="messageTemplate">Template of the failure message.</param>
         /// <param name="negated">true to fail the strings the rule accepts.</param>
-        public ContainsCharactersValidator(string characterSet, ContainsCharacters containsCharacters, string messageTemplate, bool negated)
+        protected ContainsCharactersValidator(string characterSet, ContainsCharacters containsCharacters, string messageTemplate, bool negated)
             : base(messageTemplate, null, negated)
         {
             if (characterSet == null)
@@ -69,18 +66,6 @@ namespace Microsoft.Practices.EnterpriseLibrary.Validation.Validators
         protected override string GetMessage(object objectToValidate, string key)
         {
             return string.Format(CultureInfo.CurrentCulture, MessageTemplate, objectToValidate, key, Tag, CharacterSet, ContainsCharacters);
-        }
-
-        /// <summary>Gets the default message when negated.</summary>
-        protected override string DefaultNegatedMessageTemplate
-        {
-            get { return "The value must not contain {4} of the characters \"{3}\"."; }
-        }
-
-        /// <summary>Gets the default message when not negated.</summary>
-        protected override string DefaultNonNegatedMessageTemplate
-        {
-            get { return "The value must contain {4} of the characters \"{3}\"."; }
         }
     }
 }

@@ -8,11 +8,9 @@ namespace Microsoft.Practices.EnterpriseLibrary.Validation.Validators
     /// <summary>
     /// Checks that a value lies between a lower and an upper bound.
     /// Message placeholders: {0} value, {1} key, {2} tag, {3} lower bound, {4} lower bound type,
-    /// {5} upper bound, {6} upper bound type.
+    /// {5} upper bound, {6} upper bound type. Bounds and value are compared by the bounds' CompareTo.
     /// </summary>
-    /// <typeparam name="T">The type of the values and bounds.</typeparam>
-    public class RangeValidator<T> : ValueValidator<T>
-        where T : IComparable
+    public class RangeValidator : ValueValidator<IComparable>
     {
         /// <summary>
         /// Creates a range validator.
@@ -23,7 +21,7 @@ namespace Microsoft.Practices.EnterpriseLibrary.Validation.Validators
         /// <param name="upperBoundType">How the upper bound is applied.</param>
         /// <param name="messageTemplate">Template of the failure message.</param>
         /// <param name="negated">true to fail the values in range.</param>
-        public RangeValidator(T lowerBound, RangeBoundaryType lowerBoundType, T upperBound, RangeBoundaryType upperBoundType, string messageTemplate, bool negated)
+        public RangeValidator(IComparable lowerBound, RangeBoundaryType lowerBoundType, IComparable upperBound, RangeBoundaryType upperBoundType, string messageTemplate, bool negated)
             : base(messageTemplate, null, negated)
         {
             LowerBound = lowerBound;
@@ -33,9 +31,9 @@ namespace Microsoft.Practices.EnterpriseLibrary.Validation.Validators
         }
 
         // The bounds and their types feed the range check and the message placeholders {3}–{6}.
-        private T LowerBound { get; set; }
+        private IComparable LowerBound { get; set; }
 
-        private T UpperBound { get; set; }
+        private IComparable UpperBound { get; set; }
 
         private RangeBoundaryType BoundTypeOfLower { get; set; }
 
@@ -44,15 +42,15 @@ namespace Microsoft.Practices.EnterpriseLibrary.Validation.Validators
         /// <summary>
         /// Logs a failure when null, or when being in range differs from what <see cref="ValueValidator{T}.Negated"/> asks.
         /// </summary>
-        protected override void DoValidate(T objectToValidate, object currentTarget, string key, ValidationResults validationResults)
+        protected override void DoValidate(IComparable objectToValidate, object currentTarget, string key, ValidationResults validationResults)
         {
-            if ((object)objectToValidate == null || IsInRange(objectToValidate) == Negated)
+            if (objectToValidate == null || IsInRange(objectToValidate) == Negated)
             {
                 LogValidationResult(validationResults, GetMessage(objectToValidate, key), currentTarget, key);
             }
         }
 
-        private bool IsInRange(T value)
+        private bool IsInRange(IComparable value)
         {
             int lower = BoundTypeOfLower == RangeBoundaryType.Ignore ? -1 : LowerBound.CompareTo(value);
             int upper = BoundTypeOfUpper == RangeBoundaryType.Ignore ? 1 : UpperBound.CompareTo(value);
@@ -80,26 +78,6 @@ namespace Microsoft.Practices.EnterpriseLibrary.Validation.Validators
         protected override string DefaultNonNegatedMessageTemplate
         {
             get { return "The value must fall within the range \"{3}\" ({4}) - \"{5}\" ({6})."; }
-        }
-    }
-
-    /// <summary>
-    /// Range validator over <see cref="IComparable"/> values; bounds and value are compared by the bounds' CompareTo.
-    /// </summary>
-    public class RangeValidator : RangeValidator<IComparable>
-    {
-        /// <summary>
-        /// Creates a range validator.
-        /// </summary>
-        /// <param name="lowerBound">The lower bound.</param>
-        /// <param name="lowerBoundType">How the lower bound is applied.</param>
-        /// <param name="upperBound">The upper bound.</param>
-        /// <param name="upperBoundType">How the upper bound is applied.</param>
-        /// <param name="messageTemplate">Template of the failure message.</param>
-        /// <param name="negated">true to fail the values in range.</param>
-        public RangeValidator(IComparable lowerBound, RangeBoundaryType lowerBoundType, IComparable upperBound, RangeBoundaryType upperBoundType, string messageTemplate, bool negated)
-            : base(lowerBound, lowerBoundType, upperBound, upperBoundType, messageTemplate, negated)
-        {
         }
     }
 }

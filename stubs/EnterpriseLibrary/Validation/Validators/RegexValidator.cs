@@ -2,8 +2,6 @@
 // written from the project's calls, with only the members the project uses.
 using System;
 using System.Globalization;
-using Microsoft.Practices.EnterpriseLibrary.Common.Configuration;
-using Microsoft.Practices.EnterpriseLibrary.Validation.Configuration;
 using System.Reflection;
 using System.Resources;
 using System.Text.RegularExpressions;
@@ -14,8 +12,7 @@ namespace Microsoft.Practices.EnterpriseLibrary.Validation.Validators
     /// Checks that a string matches a regular expression (anywhere in the string unless the pattern anchors it).
     /// Message placeholders: {0} value, {1} key, {2} tag, {3} pattern, {4} options.
     /// </summary>
-    [ConfigurationElementType(typeof(RegexValidatorData))]
-    public class RegexValidator : ValueValidator<string>
+    public abstract class RegexValidator : ValueValidator<string>
     {
         private readonly string _pattern;
         private readonly string _patternResourceName;
@@ -31,7 +28,7 @@ namespace Microsoft.Practices.EnterpriseLibrary.Validation.Validators
         /// <param name="options">The regex options.</param>
         /// <param name="messageTemplate">Template of the failure message.</param>
         /// <param name="negated">true to fail matching strings.</param>
-        public RegexValidator(string pattern, string patternResourceName, Type patternResourceType, RegexOptions options, string messageTemplate, bool negated)
+        protected RegexValidator(string pattern, string patternResourceName, Type patternResourceType, RegexOptions options, string messageTemplate, bool negated)
             : base(messageTemplate, null, negated)
         {
             _pattern = pattern;
@@ -78,18 +75,6 @@ namespace Microsoft.Practices.EnterpriseLibrary.Validation.Validators
         protected override string GetMessage(object objectToValidate, string key)
         {
             return string.Format(CultureInfo.CurrentCulture, MessageTemplate, objectToValidate, key, Tag, Pattern, Options);
-        }
-
-        /// <summary>Gets the default message when negated.</summary>
-        protected override string DefaultNegatedMessageTemplate
-        {
-            get { return "The value must not match the regular expression \"{3}\" with options \"{4}\"."; }
-        }
-
-        /// <summary>Gets the default message when not negated.</summary>
-        protected override string DefaultNonNegatedMessageTemplate
-        {
-            get { return "The value must match the regular expression \"{3}\" with options \"{4}\"."; }
         }
     }
 }

@@ -58,13 +58,6 @@ namespace Microsoft.Practices.EnterpriseLibrary.Validation.Validators
     public abstract class ValueValidatorAttribute : ValidatorAttribute
     {
         /// <summary>
-        /// Creates the attribute.
-        /// </summary>
-        protected ValueValidatorAttribute()
-        {
-        }
-
-        /// <summary>
         /// Gets or sets whether the rule is negated.
         /// </summary>
         public bool Negated { get; set; }

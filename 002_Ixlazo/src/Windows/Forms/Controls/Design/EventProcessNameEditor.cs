@@ -33,7 +33,7 @@ namespace Ixlazo.Windows.Forms.Controls.Design
                     message.SetMainMessage("[{0}]で編集開始", this.GetType());
                     message.AppendAddition("Assembly.HashCode", this.GetType().Assembly.GetHashCode());
                     message.AppendAddition("Ixlazo.Assembly.HashCode", typeof(Ixlazo.Version).Assembly.GetHashCode());
-                    message.AppendAddition("Ixlazo.Windows.Assembly.HashCode", typeof(Ixlazo.Windows.Version).Assembly.GetHashCode());
+                    message.AppendAddition("Ixlazo.Windows.Assembly.HashCode", typeof(Version).Assembly.GetHashCode());
                     message.AppendAddition("Ixlazo.Design.Assembly.HashCode", typeof(Ixlazo.Design.Version).Assembly.GetHashCode());
                     message.AppendAddition("Ixlazo(Type.GetType(string)).Assembly.HashCode", Type.GetType("Ixlazo.Version, Ixlazo").Assembly.GetHashCode());
                     message.AppendAddition("Ixlazo(Type.GetType(string)).Windows.Assembly.HashCode", Type.GetType("Ixlazo.Windows.Version, Ixlazo.Windows").Assembly.GetHashCode());
