@@ -84,8 +84,7 @@ namespace Ixlazo.DataCopy
             if (value is IList)
             {
                 Type elementType = ReflectionUtility.GetListElementType(valueType);
-                if (elementType != null &&
-                    ReflectionUtility.IsSameIgnoreGenericParameter(typeof(Nullable<>), elementType))
+                if (ReflectionUtility.IsSameIgnoreGenericParameter(typeof(Nullable<>), elementType))
                 {
                     return new NullableElementListDataAccessor(value);
                 }

@@ -20,7 +20,6 @@ namespace Ixlazo.DataCopy
         /// </summary>
         /// <param name="source">コピー元のデータコンテキスト。</param>
         /// <param name="destination">コピー先のデータコンテキスト。</param>
-        [InjectionConstructor]
         public DataCopyContext(IDataContext source, IDataContext destination)
         {
             ArgumentChecker.CheckNotNull("source", source);

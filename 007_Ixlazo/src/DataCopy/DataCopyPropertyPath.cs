@@ -15,12 +15,6 @@ namespace Ixlazo.DataCopy
     public class DataCopyPropertyPath
     {
         /// <summary>
-        /// プロパティパスを取得します。
-        /// </summary>
-        /// <value>プロパティパス。</value>
-        public string PropertyPath { get; private set; }
-
-        /// <summary>
         /// インデックスを指定しないリスト要素の位置で分割したプロパティパスを取得します。
         /// </summary>
         /// <value>分割したプロパティパスのリスト。"[]" を含まない場合は要素数 1。</value>
@@ -36,8 +30,6 @@ namespace Ixlazo.DataCopy
         {
             ArgumentChecker.CheckNotNull("propertyPath", propertyPath);
             PropertyPathUtility.CheckPropertyPath("propertyPath", propertyPath);
-
-            this.PropertyPath = propertyPath;
 
             // "Orders[].Name" gives "Orders" and ".Name"; the separator that follows "[]" is cut
             // off, so each later part is a path relative to a list element ("Orders[]" gives

@@ -8,7 +8,7 @@ namespace Ixlazo.TreeModel
     /// </summary>
     /// <remarks>
     /// <para>
-    /// 各メソッドには 2 つの形式があります。<see cref="Predicate{T}"/> を受け取る形式は、条件に一致したノードで辿るのを止め、
+    /// <see cref="Predicate{T}"/> を受け取る形式は、条件に一致したノードで辿るのを止め、
     /// 一致したノードがあったかどうかを返します (<see cref="TreeNodeWalker{TNode}"/> として利用できます)。
     /// <see cref="Action{T}"/> を受け取る形式は、すべてのノードを辿ります。
     /// </para>
@@ -57,34 +57,17 @@ namespace Ixlazo.TreeModel
         /// </summary>
         /// <typeparam name="TNode">ノードの型。</typeparam>
         /// <param name="current">開始ノード。</param>
-        /// <param name="match">各ノードに適用する条件。</param>
-        /// <returns>条件に一致したノードがあった場合は true。</returns>
-        public static bool WalkCurrentAndAncestorsRootToCurrent<TNode>(this TNode current, Predicate<TNode> match)
-            where TNode : ITreeNode<TNode>
-        {
-            ArgumentChecker.CheckNotNull("match", match);
-            List<TNode> nodes = new List<TNode>();
-            WalkCurrentAndAncestorsToRoot(current, node => nodes.Insert(0, node));
-            foreach (TNode node in nodes)
-            {
-                if (match(node))
-                {
-                    return true;
-                }
-            }
-            return false;
-        }
-
-        /// <summary>
-        /// ルートから現在のノードに向かって、祖先と現在のノードを辿ります。
-        /// </summary>
-        /// <typeparam name="TNode">ノードの型。</typeparam>
-        /// <param name="current">開始ノード。</param>
         /// <param name="action">各ノードに対する処理。</param>
         public static void WalkCurrentAndAncestorsRootToCurrent<TNode>(this TNode current, Action<TNode> action)
             where TNode : ITreeNode<TNode>
         {
-            WalkCurrentAndAncestorsRootToCurrent(current, ToPredicate(action));
+            ArgumentChecker.CheckNotNull("action", action);
+            List<TNode> nodes = new List<TNode>();
+            WalkCurrentAndAncestorsToRoot(current, node => nodes.Insert(0, node));
+            foreach (TNode node in nodes)
+            {
+                action(node);
+            }
         }
 
         /// <summary>
@@ -113,18 +96,6 @@ namespace Ixlazo.TreeModel
         }
 
         /// <summary>
-        /// 子孫を、葉から現在のノードに向かって (子を親より先に) 辿ります。現在のノードは含みません。
-        /// </summary>
-        /// <typeparam name="TNode">ノードの型。</typeparam>
-        /// <param name="current">開始ノード。</param>
-        /// <param name="action">各ノードに対する処理。</param>
-        public static void WalkDescendantsLeafToCurrent<TNode>(this TNode current, Action<TNode> action)
-            where TNode : ITreeNode<TNode>
-        {
-            WalkDescendantsLeafToCurrent(current, ToPredicate(action));
-        }
-
-        /// <summary>
         /// 子孫を、現在のノードから葉に向かって (親を子より先に) 辿ります。現在のノードは含みません。
         /// </summary>
         /// <typeparam name="TNode">ノードの型。</typeparam>
@@ -147,18 +118,6 @@ namespace Ixlazo.TreeModel
                 }
             }
             return false;
-        }
-
-        /// <summary>
-        /// 子孫を、現在のノードから葉に向かって (親を子より先に) 辿ります。現在のノードは含みません。
-        /// </summary>
-        /// <typeparam name="TNode">ノードの型。</typeparam>
-        /// <param name="current">開始ノード。</param>
-        /// <param name="action">各ノードに対する処理。</param>
-        public static void WalkDescendantsCurrentToLeaf<TNode>(this TNode current, Action<TNode> action)
-            where TNode : ITreeNode<TNode>
-        {
-            WalkDescendantsCurrentToLeaf(current, ToPredicate(action));
         }
 
         /// <summary>
