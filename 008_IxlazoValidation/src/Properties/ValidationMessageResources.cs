@@ -3,7 +3,6 @@ namespace Ixlazo.Validation.Properties
     /// <summary>
     ///   <see cref="ValidationResources"/> のメッセージリソースにアクセスするためのクラスです。
     /// </summary>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("Ixritra.Tools.MessageResourcesBuilder", "2.0.0.0")]
     [System.Diagnostics.DebuggerNonUserCodeAttribute()]
     public class ValidationMessageResources
     {

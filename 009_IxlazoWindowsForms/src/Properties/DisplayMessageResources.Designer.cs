@@ -2,7 +2,6 @@ namespace Ixlazo.Windows.Forms.Properties {
     /// <summary>
     ///   表示用メッセージリソース (<see cref="DisplayResources"/>) に、型指定されたメッセージ リソースとしてアクセスするためのクラスです。
     /// </summary>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Terasolna.Tools.MessageResourcesBuilder", "2.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     public class DisplayMessageResources {
         

@@ -4,7 +4,6 @@ namespace Ixlazo.Windows.Forms.Properties
     /// メッセージリソースにアクセスするためのクラスです。
     /// </summary>
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Terasolna.Tools.MessageResourcesBuilder", "2.0.0.0")]
     public class MessageResources
     {
         private static global::Ixlazo.Text.MessageResourceManager _manager =
