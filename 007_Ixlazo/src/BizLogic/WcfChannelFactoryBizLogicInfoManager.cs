@@ -52,8 +52,15 @@ namespace Ixlazo.BizLogic
             // below.
             var channel = (ICommunicationObject)WcfUtility.CreateChannel(cf, replacedEndpointAddress);
             // Each call creates its own factory, and it is closed only when the channel is closed.
-            // A channel that is never closed keeps its factory open.
-            channel.Closed += (sender, e) => cf.Close();
+            // A channel that is never closed keeps its factory open. The handler detaches itself
+            // first, because closing the factory closes the channel again.
+            EventHandler onClosed = null;
+            onClosed = (sender, e) =>
+            {
+                channel.Closed -= onClosed;
+                cf.Close();
+            };
+            channel.Closed += onClosed;
             return channel;
         }
     }

@@ -66,6 +66,15 @@ namespace Ixlazo.Tests.Services
             Assert.Equal(IxlazoSoapFaultErrorTypes.BizLogicFailure, soapFault.ErrorType);
             Assert.Equal("Stock", soapFault.BizLogicErrorType);
             Assert.Equal("E100", Assert.Single(soapFault.ErrorMessages).ErrorId);
+
+            // Closing or aborting the channel closes its factory once and returns.
+            var channel = (ICommunicationObject)BizLogicManager.GetBizLogic<IOrderService>(Container, "WcfChannel", "OrderService");
+            Assert.Equal("confirmed:A3", ((IOrderService)channel).Confirm("A3"));
+            channel.Close();
+            Assert.Equal(CommunicationState.Closed, channel.State);
+            channel = (ICommunicationObject)BizLogicManager.GetBizLogic<IOrderService>(Container, "WcfChannel", "OrderService");
+            channel.Abort();
+            Assert.Equal(CommunicationState.Closed, channel.State);
         }
 
         [Fact]
