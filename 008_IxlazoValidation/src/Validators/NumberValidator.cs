@@ -18,7 +18,7 @@ namespace Ixlazo.Validation.Validators
     [ConfigurationElementType(typeof(NumberValidatorData))]
     public class NumberValidator : ValueValidator
     {
-        private static readonly Regex _numberRegex = new Regex(@"^[+-]?([0-9]+)(?:\.([0-9]+))?$");
+        private static readonly Regex _numberRegex = new Regex(@"^[+-]?([0-9]+)(?:\.([0-9]+))?\z");
 
         private int _integerLength;
 

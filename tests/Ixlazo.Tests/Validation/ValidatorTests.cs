@@ -128,6 +128,7 @@ namespace Ixlazo.Tests.Validation
             Assert.NotNull(Check(upTo, "1.234"));
             Assert.NotNull(Check(upTo, "1e2"));
             Assert.NotNull(Check(upTo, "1."));
+            Assert.NotNull(Check(upTo, "12\n"));
 
             var exact = new NumberValidator(3, true, 2, true, null, null, false);
             Assert.Null(Check(exact, "123.45"));
