@@ -114,6 +114,10 @@ namespace Ixlazo.Tests.Validation
             string message = ConfiguredDomain.Run("RequiredMissing.config", d => d.LoadError("Number"));
             Assert.StartsWith("ConfigurationErrorsException: ", message);
             Assert.Contains("integerLength", message);
+
+            // A required attribute that is present but empty reaches the validator's own check.
+            var e = Assert.Throws<ArgumentException>(() => ConfiguredDomain.Run("Validation.config", d => d.Check("Date", "EmptyFormat", "x")));
+            Assert.StartsWith("引数'dateTimeFormat'は空文字列にできません。", e.Message);
         }
 
         [Fact]

@@ -94,7 +94,7 @@ namespace Microsoft.Practices.EnterpriseLibrary.Validation.Configuration
             }
             foreach (PropertyInformation property in ElementInformation.Properties)
             {
-                if (property.IsRequired && property.ValueOrigin != PropertyValueOrigin.SetHere)
+                if (property.IsRequired && !element.HasAttribute(property.Name))
                 {
                     throw new ConfigurationErrorsException(string.Format(
                         "Required attribute '{0}' not found on validator '{1}'.", property.Name, element.GetAttribute(TypeProperty)));
