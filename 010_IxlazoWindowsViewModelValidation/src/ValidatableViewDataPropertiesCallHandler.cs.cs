@@ -101,11 +101,12 @@ namespace Ixlazo.Windows.ViewModel.Validation
             else
             {
                 // A getter has no arguments, so the value it returns is checked instead: null and
-                // nested data go to the nested-data branch, like the setter's argument.
-                object arg = getNext()(input, getNext).ReturnValue;
+                // nested data are returned from the nested-data branch, like the setter's argument.
+                IMethodReturn result = this.InvokeGetNestedDataProperty(input, getNext, viewData, propertyName);
+                object arg = result.ReturnValue;
                 if (arg == null || typeof(ValidatableNestedViewData).IsAssignableFrom(arg.GetType()))
                 {
-                    return this.InvokeGetNestedDataProperty(input, getNext, viewData, propertyName);
+                    return result;
                 }
                 else
                 {

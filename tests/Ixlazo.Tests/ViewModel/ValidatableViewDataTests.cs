@@ -104,6 +104,10 @@ namespace Ixlazo.Tests.ViewModel
 
                 Assert.EndsWith(expected, Assert.Throws<NotSupportedException>(() => counter.Count = 1).Message);
                 Assert.EndsWith(expected, Assert.Throws<NotSupportedException>(() => counter.Count.ToString()).Message);
+
+                // An object property holding null or nested data is read through its getter once.
+                Assert.Null(counter.Tag);
+                Assert.Equal(1, counter.TagReads);
             }
         }
     }

@@ -40,11 +40,21 @@ namespace Ixlazo.Tests.ViewModel
     }
 
     /// <summary>
-    /// A property type that intercepted view data does not support.
+    /// A property type that intercepted view data does not support, and an object property that counts its reads.
     /// </summary>
     public class CounterViewData : ValidatableRootViewData
     {
         public virtual int Count { get; set; }
+
+        private object _tag;
+
+        public int TagReads;
+
+        public virtual object Tag
+        {
+            get { TagReads++; return _tag; }
+            set { _tag = value; }
+        }
     }
 
     /// <summary>
