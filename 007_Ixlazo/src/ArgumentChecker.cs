@@ -15,7 +15,7 @@ namespace Ixlazo
         /// <param name="paramName">引数名。</param>
         /// <param name="value">検証する値。</param>
         /// <exception cref="ArgumentNullException"><paramref name="value"/> が null の場合。</exception>
-        public static void CheckNotNull(string paramName, object value)
+        public static void CheckNotNull<T>(string paramName, T value)
         {
             if (value == null)
             {

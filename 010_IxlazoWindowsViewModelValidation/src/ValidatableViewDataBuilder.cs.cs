@@ -47,7 +47,7 @@ namespace Ixlazo.Windows.ViewModel.Validation
             this.CheckSetup();
             // The container is checked before the argument, so a missing interception setup is
             // reported even when viewDataType is null.
-            ArgumentChecker.CheckNotNull("viewDataType", viewDataType);
+            ArgumentChecker.CheckNotNull<Type>("viewDataType", viewDataType);
             // Resolving through the container is what lets the interception handler wrap the
             // property calls. An instance created with "new" would not be intercepted.
             return (ValidatableViewData)UnityContainerUtility.Resolve(this.Container, viewDataType);

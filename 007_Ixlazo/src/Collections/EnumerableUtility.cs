@@ -74,7 +74,7 @@ namespace Ixlazo.Collections
         /// <exception cref="T:System.InvalidCastException">
         /// <para>無法將 <paramref name="source" /> 的元素轉換為 <typeparamref name="TOutput" /> 型別。</para>
         /// </exception>
-        public static IEnumerable<TOutput> Cast<TInput, TOutput>(this IEnumerable<TInput> source)
+        public static IEnumerable<TOutput> Cast<TInput, TOutput>(IEnumerable<TInput> source)
         {
             // This is an iterator method, so the null check runs on the first MoveNext and not
             // when Cast is called. A null source fails only once the result is enumerated.
@@ -129,7 +129,7 @@ namespace Ixlazo.Collections
         /// <exception cref="T:System.ArgumentNullException">
         ///  <paramref name="source" /> 或 <paramref name="match" /> 的值為 <see langword="null" />。
         ///</exception>
-        public static TSource LastOrDefault<TSource>(this IEnumerable<TSource> source, Predicate<TSource> match)
+        public static TSource LastOrDefault<TSource>(IEnumerable<TSource> source, Predicate<TSource> match)
         {
             ArgumentChecker.CheckNotNull("source", source);
             ArgumentChecker.CheckNotNull("match", match);
@@ -314,7 +314,7 @@ namespace Ixlazo.Collections
         /// <exception cref="T:System.ArgumentNullException">
         ///  <paramref name="source" /> 或 <paramref name="predicate" /> 為 <see langword="null" />。
         /// </exception>
-        public static bool All<TSource>(this IEnumerable<TSource> source, Predicate<TSource> predicate)
+        public static bool All<TSource>(IEnumerable<TSource> source, Predicate<TSource> predicate)
         {
             ArgumentChecker.CheckNotNull("source", source);
             ArgumentChecker.CheckNotNull("predicate", predicate);
@@ -340,7 +340,7 @@ namespace Ixlazo.Collections
         /// <exception cref="T:System.ArgumentNullException">
         ///  <paramref name="source" /> 或 <paramref name="predicate" /> 為 <see langword="null" />。
         /// </exception>
-        public static bool Any<TSource>(this IEnumerable<TSource> source, Predicate<TSource> predicate)
+        public static bool Any<TSource>(IEnumerable<TSource> source, Predicate<TSource> predicate)
         {
             ArgumentChecker.CheckNotNull("source", source);
             ArgumentChecker.CheckNotNull("predicate", predicate);
@@ -391,7 +391,7 @@ namespace Ixlazo.Collections
         /// <exception cref="T:System.ArgumentNullException">
         ///  <paramref name="source" />为<see langword="null" />。
         /// </exception>
-        public static IEnumerable<TSource> Take<TSource>(this IEnumerable<TSource> source, int count)
+        public static IEnumerable<TSource> Take<TSource>(IEnumerable<TSource> source, int count)
         {
             ArgumentChecker.CheckNotNull("source", source);
             int used = 0;
@@ -415,7 +415,7 @@ namespace Ixlazo.Collections
         /// <returns>
         ///  序列的第一個項目。
         /// </returns>
-        public static TSource Single<TSource>(this IEnumerable<TSource> source)
+        public static TSource Single<TSource>(IEnumerable<TSource> source)
         {
             // Returns the first element without looking at the rest. An empty source gives
             // default(TSource). There is no null check on source here.

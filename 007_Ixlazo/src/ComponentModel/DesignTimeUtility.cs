@@ -15,7 +15,7 @@ namespace Ixlazo.ComponentModel
         /// <param name="type1">クラス情報。</param>
         /// <param name="type2">クラス情報。</param>
         /// <returns>クラス情報が等価なら true、異なるなら false。</returns>
-        public static bool EqualsType(this Type type1, Type type2)
+        public static bool EqualsType(Type type1, Type type2)
         {
             // Types match by full name and assembly full name, not by reference, so the same type
             // loaded twice, for example in different load contexts, still counts as equal. Null on
@@ -32,7 +32,7 @@ namespace Ixlazo.ComponentModel
         /// <param name="assemblyName1">アセンブリ情報。</param>
         /// <param name="assemblyName2">アセンブリ情報。</param>
         /// <returns>アセンブリが等価なら true、 そうでないなら false。</returns>
-        public static bool EqualsAssembly(this AssemblyName assemblyName1, AssemblyName assemblyName2)
+        public static bool EqualsAssembly(AssemblyName assemblyName1, AssemblyName assemblyName2)
         {
             // Compares full display names, so version, culture and public key token all have to
             // match.
