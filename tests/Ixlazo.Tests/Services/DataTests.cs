@@ -32,7 +32,11 @@ namespace Ixlazo.Tests.Services
 
             // An empty result gives an empty list.
             Assert.Empty(executor.GetDataList(
-                command => command.CommandText = "SELECT Name FROM Colors WHERE Code = 'X'",
+                command =>
+                {
+                    command.CommandText = "SELECT Name FROM Colors WHERE Code = @code";
+                    ColorTable.AddParameter(command, "@code", "X");
+                },
                 (record, mappings) => record.GetString(mappings.GetIndex("Name"))));
         }
     }
