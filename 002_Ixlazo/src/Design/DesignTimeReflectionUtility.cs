@@ -80,7 +80,11 @@ namespace Ixlazo.Design
         {
             // The indexer throws KeyNotFoundException when the full name differs in any part, such
             // as version, culture or token.
-            Assembly assemblyForLatestBuild = LatestBuildAssemblies[assemblyName.FullName];
+            Assembly assemblyForLatestBuild;
+            lock( ( (ICollection)LatestBuildAssemblies ).SyncRoot )
+            {
+                assemblyForLatestBuild = LatestBuildAssemblies[assemblyName.FullName];
+            }
 
             if( _log.IsTraceEnabled )
             {
@@ -181,15 +185,18 @@ namespace Ixlazo.Design
         public static Assembly SearchAssemblyForLatestBuildFromShortAssemblyName( string assemblyName )
         {
             // 探索
-            foreach( var loadedAssembly in LatestBuildAssemblies )
+            lock( ( (ICollection)LatestBuildAssemblies ).SyncRoot )
             {
-                string fullName = loadedAssembly.Key;
-                string shortNameForKey = fullName.Split( ',' )[0].Trim();
-                // The comparison is ordinal and case-sensitive, and the first match in dictionary
-                // order is returned.
-                if( string.Equals( shortNameForKey, assemblyName ) )
+                foreach( var loadedAssembly in LatestBuildAssemblies )
                 {
-                    return loadedAssembly.Value;
+                    string fullName = loadedAssembly.Key;
+                    string shortNameForKey = fullName.Split( ',' )[0].Trim();
+                    // The comparison is ordinal and case-sensitive, and the first match in dictionary
+                    // order is returned.
+                    if( string.Equals( shortNameForKey, assemblyName ) )
+                    {
+                        return loadedAssembly.Value;
+                    }
                 }
             }
 
