@@ -16,10 +16,11 @@ namespace Ixlazo.Design
         /// <returns></returns>
         internal static Assembly GetEditingAssembly(IServiceProvider provider)
         {
-            // Assumes a designer host; the root class name is resolved with throwOnError true, so
-            // a name that cannot be resolved throws instead of returning null.
+            // Assumes a designer host. The host resolves the root class name first, as it knows the
+            // edited project's types; otherwise it is resolved with throwOnError true, so a name
+            // that cannot be resolved throws instead of returning null.
             var service = provider.GetService(typeof(IDesignerHost)) as IDesignerHost;
-            var rootType = Type.GetType(service.RootComponentClassName, true);
+            var rootType = service.GetType(service.RootComponentClassName) ?? Type.GetType(service.RootComponentClassName, true);
             // The assembly is looked up again by name so that the latest build is used, not the
             // copy the root type was loaded from.
             var assembly = DesignTimeReflectionUtility.GetAssemblyForLatestBuild(rootType.Assembly.GetName());
