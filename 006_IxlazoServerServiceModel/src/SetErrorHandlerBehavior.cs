@@ -98,7 +98,10 @@ namespace Ixlazo.Server.ServiceModel
             // namespace used in the action.
             fault.Namespace = "http://ixlazo/";
             fault.DetailType = typeof(IxlazoSoapFault);
-            operationDescription.Faults.Add(fault);
+            if (operationDescription.Faults.Find(fault.Action) == null)
+            {
+                operationDescription.Faults.Add(fault);
+            }
         }
     }
 }
