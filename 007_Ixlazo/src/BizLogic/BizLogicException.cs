@@ -54,10 +54,10 @@ namespace Ixlazo.BizLogic
             get
             {
                 // Returns a read-only view over the stored list, so callers cannot add or remove
-                // errors. This line throws when the exception was built by a constructor that
-                // never sets the list (the parameterless, message-only and message-plus-inner
-                // ones).
-                return this._errors.AsReadOnly();
+                // errors. When the exception was built by a constructor that never sets the list
+                // (the parameterless, message-only and message-plus-inner ones), the shared empty
+                // list is used.
+                return (this._errors ?? Empty).AsReadOnly();
             }
         }
 

@@ -54,6 +54,10 @@ namespace Ixlazo.Tests.Server
                 throw new BizLogicException("BizLogicFailure", "Stock",
                     new List<ErrorInfo> { new ErrorInfo("E001", new List<string> { "a", "b" }, "Stock exhausted", null) });
             }
+            if (id == 1)
+            {
+                throw new BizLogicException("no errors listed");
+            }
             if (id < 0)
             {
                 throw new InvalidOperationException("secret detail");

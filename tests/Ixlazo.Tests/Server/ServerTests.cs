@@ -94,6 +94,10 @@ namespace Ixlazo.Tests.Server
             Assert.Equal("Stock", bizLogic.Detail.BizLogicErrorType);
             IxlazoSoapFaultErrorMessage message = bizLogic.Detail.ErrorMessages.Single();
             Assert.Equal("E001|a,b|Stock exhausted", message.ErrorId + "|" + message.Arguments + "|" + message.Message);
+            // Built with a message only, it has an empty error list.
+            FaultException<IxlazoSoapFault> messageOnly = Assert.Throws<FaultException<IxlazoSoapFault>>(() => _site.Call(1));
+            Assert.Equal("業務エラーで失敗しました。(ServiceModel)", messageOnly.Reason.ToString());
+            Assert.Empty(messageOnly.Detail.ErrorMessages);
 
             FaultException<IxlazoSoapFault> unexpected = Assert.Throws<FaultException<IxlazoSoapFault>>(() => _site.Call(-1));
             Assert.Equal("予期しないエラーが発生しました。(ServiceModel)", unexpected.Reason.ToString());
