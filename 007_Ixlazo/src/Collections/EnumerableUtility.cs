@@ -213,10 +213,8 @@ namespace Ixlazo.Collections
                 TKey key = selector(element);
                 List<TSource> elementList;
 
-                // Keys equal to default(TKey) are kept apart because SortedDictionary rejects null
-                // keys. For value types this also catches real values: with int keys -1, 0 and 2,
-                // the output order is 0, -1, 2.
-                if (Equals(key, default(TKey)))
+                // Null keys are kept apart because SortedDictionary rejects null keys.
+                if (key == null)
                 {
                     elementList = nullKeyList;
                 }
@@ -272,7 +270,7 @@ namespace Ixlazo.Collections
                 TKey key = selector(element);
                 List<TSource> elementList;
 
-                // As in Sort, keys equal to default(TKey), including 0 for int keys, all go into
+                // Keys equal to default(TKey), including 0 for int keys, all go into
                 // one separate group.
                 if (Equals(key, default(TKey)))
                 {
