@@ -107,11 +107,13 @@ namespace Ixlazo.Collections
 
                 if (workList.Count < length)
                 {
+                    Type elementType = Reflection.ReflectionUtility.GetListElementType(workList.GetType());
+                    object padValue = Reflection.ReflectionUtility.GetDefaultValue(elementType);
                     for (int i = workList.Count; i < length; i++)
                     {
-                        // Padding uses null, so for a list of a non-nullable value type Add(null)
-                        // throws.
-                        workList.Add(null);
+                        // Padding uses the default value of the element type, as arrays do, and null
+                        // when the element type is a reference type or unknown.
+                        workList.Add(padValue);
                     }
                 }
                 else if (length < workList.Count)
