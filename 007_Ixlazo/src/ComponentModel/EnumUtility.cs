@@ -65,11 +65,11 @@ namespace Ixlazo.ComponentModel
 
             private void BuildDisplayNameMapping()
             {
-                // Enum.GetValues returns aliases (members sharing one number) as duplicates, which
-                // would make Add throw.
+                // Enum.GetValues returns aliases (members sharing one number) as duplicates; they
+                // share one entry.
                 foreach (Enum value in Enum.GetValues(EnumType))
                 {
-                    _displayNameMapping.Add(value, InternalGetDisplayName(value));
+                    _displayNameMapping[value] = InternalGetDisplayName(value);
                 }
             }
 
