@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using Ixlazo.TreeModel;
 
 namespace Ixlazo.DataCopy
 {
@@ -24,10 +23,15 @@ namespace Ixlazo.DataCopy
             if (entry == null || entry.EntryManager == null)
                 return false;
 
-            // True when the top of this entry's tree is the manager's current root. This holds
-            // even if the entry itself is not that root.
-            DataEntry root = TreeNodeUtility.GetRoot(entry);
-            return object.ReferenceEquals(root, entry.EntryManager.RootEntry);
+            // True when the manager's current root is this entry or one of its ancestors, so an
+            // inner entry set as the root counts with all that lies below it.
+            DataEntry root = entry.EntryManager.RootEntry;
+            for (DataEntry node = entry; node != null; node = node.Parent)
+            {
+                if (object.ReferenceEquals(node, root))
+                    return true;
+            }
+            return false;
         }
 
         /// <summary>
