@@ -342,8 +342,13 @@ namespace Ixlazo.DataCopy
                 var srcKeys = new List<object>();
                 foreach (var srcItemEntry in source.Nodes)
                 {
-                    // Every source item is keyed by the destination's key names, so a source item
-                    // that lacks a key property throws here before anything is removed.
+                    // Every non-null source item is keyed by the destination's key names, so a source
+                    // item that lacks a key property throws here before anything is removed. Null items
+                    // are skipped, as in GetListElementEntrySets.
+                    if (srcItemEntry.Value == null)
+                    {
+                        continue;
+                    }
                     var srcKey = CreatePrimaryKeyValues(srcItemEntry, destination);
                     srcKeys.Add(srcKey);
                 }

@@ -136,7 +136,8 @@ namespace Ixlazo.Tests.DataCopy
             var dataSet = new OrderDataSet();
             dataSet.Orders.Rows.Add(1, "old");
             dataSet.Orders.Rows.Add(3, "gone");
-            var book = new OrderBook { Orders = new List<Order> { new Order { Id = 2, Name = "Rice" }, new Order { Id = 1, Name = "Tea" } } };
+            // A null element has no key and is skipped.
+            var book = new OrderBook { Orders = new List<Order> { new Order { Id = 2, Name = "Rice" }, null, new Order { Id = 1, Name = "Tea" } } };
 
             DataCopyManager.Copy(book, dataSet);
 
