@@ -168,7 +168,7 @@ namespace Ixlazo.DataCopy
 		{
 			Type result = base.InternalGetHolderType( key );
 
-			if ( GetSpecifiedProperty( key as string ) != null )
+			if ( GetSpecifiedProperty( key as string ) != null && Nullable.GetUnderlyingType( result ) == null )
 			{
 				// int with an "intSpecified" flag reports int?, matching the null that
 				// InternalGetValue returns when the flag is false.

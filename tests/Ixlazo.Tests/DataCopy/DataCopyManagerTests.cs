@@ -203,11 +203,14 @@ namespace Ixlazo.Tests.DataCopy
         public void NullSetsSpecifiedFlagOfWcfDataContract()
         {
             var unset = DataCopyManager.CreateCopy<ContractData>(new Source());
-            var set = DataCopyManager.CreateCopy<ContractData>(new Source { Total = 7 });
+            var set = DataCopyManager.CreateCopy<ContractData>(new Source { Total = 7, Level = 3 });
 
             Assert.False(unset.TotalSpecified);
             Assert.True(set.TotalSpecified);
             Assert.Equal(7, set.Total);
+            // A member that is already nullable keeps its type.
+            Assert.True(set.LevelSpecified);
+            Assert.Equal(3, set.Level);
         }
     }
 }

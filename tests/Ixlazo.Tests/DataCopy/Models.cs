@@ -80,5 +80,7 @@ namespace Ixlazo.Tests.DataCopy
     {
         [DataMember] public int Total { get; set; }
         public bool TotalSpecified { get; set; }
+        [DataMember] public int? Level { get; set; }
+        public bool LevelSpecified { get; set; }
     }
 }
