@@ -134,10 +134,7 @@ namespace Ixlazo.DataCopy
             foreach (var targetPath in _targetPropertyPaths)
             {
                 var path = GetComparedPath(targetPath, entry);
-                // The root path "" is an ancestor of every path, which IsDescendantPropertyPath
-                // does not report.
                 if (string.Equals(path, targetPath) ||
-                    string.Equals(path, PropertyPathUtility.RootPropertyPath) ||
                     PropertyPathUtility.IsDescendantPropertyPath(targetPath, path) ||
                     PropertyPathUtility.IsDescendantPropertyPath(path, targetPath))
                 {

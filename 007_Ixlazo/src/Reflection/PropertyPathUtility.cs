@@ -781,10 +781,10 @@ namespace Ixlazo.Reflection
 
             // The character right after the prefix must begin a new step, so "Order" is not
             // treated as a parent of "OrderItems". Because the root is the empty string, any
-            // non-empty valid path counts as a descendant of the root only if it starts with "."
-            // or "[".
+            // non-empty valid path counts as a descendant of the root.
             char afterSeparator = descendantPropertyPath[propertyPath.Length];
-            return afterSeparator == PropertyPathSeparator[0] ||
+            return propertyPath.Length == 0 ||
+                   afterSeparator == PropertyPathSeparator[0] ||
                    afterSeparator == ListElementPropertyNameStartText[0];
         }
 
