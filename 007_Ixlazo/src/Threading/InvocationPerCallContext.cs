@@ -216,12 +216,16 @@ namespace Ixlazo.Threading
 
                 // Runs inside the lock, so Completed handlers run before any waiter is released
                 // and must not block on this context.
-                OnCompleted();
-
-
-                // 待ちスレッド側の待ちが解除されたときには、
-                // 既に完了（キャンセル）していると保障する
-                _waitCompletionHandle.Set();
+                try
+                {
+                    OnCompleted();
+                }
+                finally
+                {
+                    // 待ちスレッド側の待ちが解除されたときには、
+                    // 既に完了（キャンセル）していると保障する
+                    _waitCompletionHandle.Set();
+                }
             }
         }
 
