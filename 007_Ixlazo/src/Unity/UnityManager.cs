@@ -206,9 +206,8 @@ namespace Ixlazo.Unity
                     {
                         // ログ用コンテナを作成する。
                         result = ContainerBuilder.CreateContainer();
-                        // The log container is registered with the name BootstrapContainerName,
-                        // not LogContainerName.
-                        SetupContainer(result, UnityContainerType.Log, BootstrapContainerName);
+                        // The log container is registered with the name LogContainerName.
+                        SetupContainer(result, UnityContainerType.Log, LogContainerName);
 
                         // ログファイルの設定のみを反映してコンテナを初期化する。
                         ContainerLoader.LoadLogContainer(result);
@@ -320,13 +319,17 @@ namespace Ixlazo.Unity
             // アプリケーション名を取得する。
             string name = ContainerLoader.GetApplicationName(assemblyName);
             // コンテナが既に初期化済みか確認する。
-            if (!_applicationContainers.TryGetValue(name, out result))
+            bool found;
+            lock (_lock)
+            {
+                found = _applicationContainers.TryGetValue(name, out result);
+            }
+            if (!found)
             {
                 lock (_lock)
                 {
-                    // The first TryGetValue runs without the lock on a Dictionary that other
-                    // threads may be writing, so it is not protected the way the lock-guarded
-                    // check is.
+                    // The check is repeated here because another thread may have added the
+                    // container between the first lookup and taking the lock.
                     if (!_applicationContainers.TryGetValue(name, out result))
                     {
                         result = ContainerBuilder.CreateContainer();
