@@ -117,7 +117,7 @@ namespace Ixlazo.Validation.Validators {
             }
             // This flag becomes true when the value cannot be turned into T. In that case the
             // validation is recorded as failed.
-            bool convertable = false;
+            bool conversionFailed = false;
             T convValue = default(T);
             Type convSource = objectToValidate.GetType();
 
@@ -130,12 +130,12 @@ namespace Ixlazo.Validation.Validators {
                 // before it is converted.
                 string normalizedValue = Normalize((string)objectToValidate);
                 if(!TryConvertFromString(normalizedValue, out convValue)) {
-                    convertable = true;
+                    conversionFailed = true;
                 }
             } else {
-                convertable = true;
+                conversionFailed = true;
             }
-            if(!convertable) {
+            if(!conversionFailed) {
                 // Only a value converted to T reaches the base range comparison. Values that fail
                 // conversion never have their bounds checked.
                 base.DoValidate(convValue, currentTarget, key, validationResults);

@@ -54,7 +54,7 @@ namespace Ixlazo.Validation.Validators
                 LogValidationResult(validationResults, GetMessage(objectToValidate, key), currentTarget, key);
             }
         }
-        private static readonly Regex _urlRegexString = new Regex(@"^([hH][tT][tT][pP][sS]?)://([^:/]+)(?::(\d+))?(/.*)?$");
+        private static readonly Regex _urlRegex = new Regex(@"^([hH][tT][tT][pP][sS]?)://([^:/]+)(?::(\d+))?(/.*)?$");
 
         /// <summary>
         /// 文字列がURL形式かどうかを判定します。
@@ -65,7 +65,7 @@ namespace Ixlazo.Validation.Validators
         {
             // The pattern is anchored at both ends, so the whole string must match, not just a
             // part of it.
-            return _urlRegexString.IsMatch(str);
+            return _urlRegex.IsMatch(str);
         }
     }
 }

@@ -184,16 +184,16 @@ namespace Ixlazo.Windows.Forms.Controls
         /// </summary>
         private EventProcessResult DoWork(EventProcessContext context)
         {
-            EventProcessResult method;
+            EventProcessResult result;
 
             try
             {
                 // Creating the process inside the try means that a failure to resolve it also
                 // releases the context.
-                IEventProcess decorator = CreateEventProcess();
+                IEventProcess process = CreateEventProcess();
                 // ViewData is read on the thread that runs DoWork. In the async path that is a
                 // thread-pool thread, not the UI thread.
-                method = decorator.Execute(context, ViewData);
+                result = process.Execute(context, ViewData);
             }
             finally
             {
@@ -202,7 +202,7 @@ namespace Ixlazo.Windows.Forms.Controls
                 ReleaseContext();
             }
 
-            return method;
+            return result;
         }
 
         /// <summary>
@@ -211,11 +211,11 @@ namespace Ixlazo.Windows.Forms.Controls
         /// </summary>
         private EventProcessResult DoWorkForAsync(EventProcessContext context)
         {
-            EventProcessResult method = null;
+            EventProcessResult result = null;
 
             try
             {
-                method = DoWork(context);
+                result = DoWork(context);
             }
             catch (Exception exception)
             {
@@ -233,7 +233,7 @@ namespace Ixlazo.Windows.Forms.Controls
             }
 
             // Null after an exception. The value is discarded by RunWorkerAsync in any case.
-            return method;
+            return result;
         }
 
         /// <summary>

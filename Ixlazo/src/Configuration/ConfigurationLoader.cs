@@ -64,9 +64,9 @@ namespace Ixlazo.Configuration
             {
                 // Relative paths resolve against the directory of the assembly that holds this
                 // class, not against the process's current directory.
-                string exePath = Assembly.GetExecutingAssembly().Location;
-                string currentDirectory = Path.GetDirectoryName(exePath);
-                result = Path.Combine(currentDirectory, filePath);
+                string assemblyPath = Assembly.GetExecutingAssembly().Location;
+                string assemblyDirectory = Path.GetDirectoryName(assemblyPath);
+                result = Path.Combine(assemblyDirectory, filePath);
             }
 
             return result;

@@ -338,7 +338,7 @@ namespace Ixlazo.DataCopy
                 // The keys are copied into a separate list first, because removing from the
                 // accessor while its key sequence is being enumerated would disturb that
                 // enumeration.
-                var itemSourceKeys = new List<object>(dstValueAccessor.Keys);
+                var itemDestinationKeys = new List<object>(dstValueAccessor.Keys);
                 var srcKeys = new List<object>();
                 foreach (var srcItemEntry in source.Nodes)
                 {
@@ -355,8 +355,8 @@ namespace Ixlazo.DataCopy
                 // Keys present in the source are kept so that their elements are updated in place;
                 // every other element is removed. This relies on PrimaryKeyValues comparing by
                 // value.
-                itemSourceKeys.RemoveAll(key => srcKeys.Contains(key));
-                foreach (PrimaryKeyValues itemDestinationKey in itemSourceKeys)
+                itemDestinationKeys.RemoveAll(key => srcKeys.Contains(key));
+                foreach (PrimaryKeyValues itemDestinationKey in itemDestinationKeys)
                 {
                     dstValueAccessor.RemoveValue(itemDestinationKey);
                 }
@@ -465,15 +465,15 @@ namespace Ixlazo.DataCopy
                     // コピー先にまだ値のある既存要素を取得
                     var destinationChildrenKeyCount = DataEntryUtility.TryGetKeyCount(destination);
                     // 必要な要素数
-                    var destinationChildrenKeyCount2 = sourceChildrenKeyCount + destinationChildrenKeyCount;
+                    var requiredKeyCount = sourceChildrenKeyCount + destinationChildrenKeyCount;
 
                     if (DataEntryUtility.SupportsDynamicKey(destination))
                     {
                         // if destination can resize array,
-                        if (destinationChildrenKeyCount2 != 0)
+                        if (requiredKeyCount != 0)
                         {
                             // check is enabled destination value array index.
-                            var index = destinationChildrenKeyCount2 - 1;
+                            var index = requiredKeyCount - 1;
                             var dstValueAccessor = DataEntryUtility.TryGetValueAccessor(destination);
                             dstValueAccessor.GetValue(index);
                         }
@@ -482,7 +482,7 @@ namespace Ixlazo.DataCopy
                     else if (DataEntryUtility.CanWrite(destination))
                     {
                         // if destination can not resize array, but can replace array
-                        destination.Value = InstantiationStrategy.CreateDestinationListValue(source, destination, destinationChildrenKeyCount2);
+                        destination.Value = InstantiationStrategy.CreateDestinationListValue(source, destination, requiredKeyCount);
                     }
                     else
                     {

@@ -108,13 +108,13 @@ namespace Ixlazo.TreeModel {
         public TreeNodeHolder<TData> GetNode(string nodeName) {
             ArgumentChecker.CheckNotNull("nodeName", nodeName);
 
-            TreeNodeHolder<TData> oldNode = null;
+            TreeNodeHolder<TData> node = null;
             // A missing name returns null rather than throwing.
-            if (!_nodes.TryGetValue(nodeName, out oldNode)) {
-                oldNode = null;
+            if (!_nodes.TryGetValue(nodeName, out node)) {
+                node = null;
             }
 
-            return oldNode;
+            return node;
         }
 
         /// <summary>

@@ -629,11 +629,11 @@ namespace Ixlazo.Unity
 			{
 				return container.Resolve<T>();
 			}
-			catch ( ResolutionFailedException Exception )
+			catch ( ResolutionFailedException ex )
 			{
 				// The caught exception is kept as the inner exception so the original Unity
 				// failure stays visible; the null stands for the absent registration name.
-				throw new InvalidOperationException( MessageResources.ErrorUnityInstantiationFailed.GetMessage( typeof( T ), null, UnityContainerUtility.GetContainerType( container ), UnityContainerUtility.GetContainerName( container ) ), Exception );
+				throw new InvalidOperationException( MessageResources.ErrorUnityInstantiationFailed.GetMessage( typeof( T ), null, UnityContainerUtility.GetContainerType( container ), UnityContainerUtility.GetContainerName( container ) ), ex );
 			}
 		}
 
@@ -653,11 +653,11 @@ namespace Ixlazo.Unity
 			{
 				return container.Resolve<T>( name );
 			}
-			catch ( ResolutionFailedException Exception )
+			catch ( ResolutionFailedException ex )
 			{
 				// The registration name is passed into the message so failures of named
 				// registrations can be told apart.
-				throw new InvalidOperationException( MessageResources.ErrorUnityInstantiationFailed.GetMessage( typeof( T ), name, UnityContainerUtility.GetContainerType( container ), UnityContainerUtility.GetContainerName( container ) ), Exception );
+				throw new InvalidOperationException( MessageResources.ErrorUnityInstantiationFailed.GetMessage( typeof( T ), name, UnityContainerUtility.GetContainerType( container ), UnityContainerUtility.GetContainerName( container ) ), ex );
 			}
 		}
 
@@ -678,11 +678,11 @@ namespace Ixlazo.Unity
 			{
 				return container.Resolve( type );
 			}
-			catch ( ResolutionFailedException Exception )
+			catch ( ResolutionFailedException ex )
 			{
 				// Same wrapping as the generic overloads: every resolution failure leaves this
 				// method as InvalidOperationException.
-				throw new InvalidOperationException( MessageResources.ErrorUnityInstantiationFailed.GetMessage( type, null, UnityContainerUtility.GetContainerType( container ), UnityContainerUtility.GetContainerName( container ) ), Exception );
+				throw new InvalidOperationException( MessageResources.ErrorUnityInstantiationFailed.GetMessage( type, null, UnityContainerUtility.GetContainerType( container ), UnityContainerUtility.GetContainerName( container ) ), ex );
 			}
 		}
 
@@ -704,9 +704,9 @@ namespace Ixlazo.Unity
 			{
 				return container.Resolve( type, name );
 			}
-			catch ( ResolutionFailedException Exception )
+			catch ( ResolutionFailedException ex )
 			{
-				throw new InvalidOperationException( MessageResources.ErrorUnityInstantiationFailed.GetMessage( type, name, UnityContainerUtility.GetContainerType( container ), UnityContainerUtility.GetContainerName( container ) ), Exception );
+				throw new InvalidOperationException( MessageResources.ErrorUnityInstantiationFailed.GetMessage( type, name, UnityContainerUtility.GetContainerType( container ), UnityContainerUtility.GetContainerName( container ) ), ex );
 			}
 		}
 

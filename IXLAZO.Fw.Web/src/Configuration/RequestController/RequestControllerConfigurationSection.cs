@@ -22,9 +22,9 @@ namespace IXLAZO.Fw.Web.Configuration.RequestController {
             get {
                 // The configuration base indexer returns the collection built from the required
                 // "controllers" element.
-                RequestControllerCollection sqlElements
+                RequestControllerCollection controllers
                             = (RequestControllerCollection)base[CONTROLLERS_ELEMENT_NAME];
-                return sqlElements;
+                return controllers;
             }
         }
     }
