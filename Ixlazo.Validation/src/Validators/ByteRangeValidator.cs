@@ -169,7 +169,7 @@ namespace Ixlazo.Validation.Validators {
             string objToValidate = objectToValidate as string;
             // A value that is not a string fails immediately, whatever the negation setting.
             if(objToValidate == null) {
-                LogValidationResult(validationResults, (string)GetMessage(objectToValidate, key), currentTarget, key);
+                LogValidationResult(validationResults, GetMessage(objectToValidate, key), currentTarget, key);
                 return;
             }
             // The length is counted in bytes of the configured encoding, not in characters. For

@@ -142,7 +142,7 @@ namespace Ixlazo.Validation.Validators {
             } else {
                 // A failed conversion is logged with the original value, not the converted one. It
                 // always produces an error, whatever the negation setting.
-                LogValidationResult(validationResults, (string)GetMessage(objectToValidate, key), currentTarget, key);
+                LogValidationResult(validationResults, GetMessage(objectToValidate, key), currentTarget, key);
             }
         }
 

@@ -169,7 +169,7 @@ namespace Ixlazo.BizLogic.Design
             var treeNode = e.Node as ExtendedTreeNode;
             // Only nodes at depth 3 are handled, since the selected node's Tag is read as a Type
             // there. Nodes at other depths leave the type text unchanged.
-            if (treeNode.Level == 3)
+            if (treeNode.Level == TypeSelectionTreeView.TypeNodeLevel)
             {
                 var selectedType = treeNode.Tag as Type;
                 if (selectedType != null)
